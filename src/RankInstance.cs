@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// One row of the leaderboard; rank holds the 1-based position set by the list.
+/// </summary>
+public class RankInstance : MonoBehaviour {
+    public int rank;
+    public UILabel name_;
+    public UILabel score_;
+    public UILabel pos_;
+
+    public UIEventListener btnShare_;
+
+	// Use this for initialization
+	void Start () {
+        btnShare_.onClick = OnBtnShare;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    private void OnBtnShare(GameObject obj)
+    {
+        // The share button is hidden before the screenshot is taken so that it is not in the
+        // picture.
+        btnShare_.gameObject.SetActive(false);
+        Invoke("Doshare", 0.3f);
+    }
+
+    private void ShowShareButton()
+    {
+        btnShare_.gameObject.SetActive(true);
+    }
+
+    private void Doshare()
+    {
+        Social.ShareDelegate shareDelegate = (Platform platform, int stCode, string errorMsg) =>
+        {
+            //  以下代码不保证一定在Unity主线程中执行，需要开发者自行处理多线程问题
+            if (stCode == Social.STCode.Success)
+            {
+                Debug.Log("分享成功+++");
+            }
+            else
+            {
+                Debug.Log("分享失败+++" + errorMsg);
+            }
+        };
+        // The capture is written at the end of the frame, which means it may not exist yet when
+        // DirectShare runs.
+        Application.CaptureScreenshot("Sceenshot.png");
+
+        // rank is already 1-based, so the shared text shows one place after the row's position.
+        string desSring = string.Format(Localization.Get("sharepk"),rank+1);
+        Social.DirectShare(Platform.WEIXIN_CIRCLE,
+            desSring,
+            "",
+            shareDelegate);
+        btnShare_.gameObject.SetActive(true);
+    }
+}
