@@ -1,6 +1,5 @@
 using UnityEngine;
 using Umeng;
-using GameHelp;
 
 public class ItemPanel : MonoBehaviour 
 {

@@ -46,7 +46,7 @@ public class UILevelup : MonoBehaviour {
 	public void SetActor(ActorType type) {
 		m_actorType = type;
 		m_lvBefore.SetActorInfo(type, true);
-		m_lvAfter.SetActorInfo(type);
+		m_lvAfter.SetActorInfo(type, false);
 		var saveInfo = PlayerData.m_actorListInfo[(int)type];
 		if(saveInfo != null) {
 			var attribute = ActorData.GetAttributeByTypeAndLv(type, saveInfo.level);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.faith.achievement;
 using System;
 using System.Collections.Generic;
 

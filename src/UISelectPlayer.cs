@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.economy;
-using com.faith.achievement;
-using UM;
-using Assets.DataTable;
 
 public class UISelectPlayer : MonoBehaviour
 {

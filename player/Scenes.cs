@@ -1,0 +1,23 @@
+// The scene table: what each scene holds at start (engine scenes are not written as files).
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.RegisterScene("Splash", () => {
+			Root("GameStart", typeof(GameStart));
+			Root("SplashEnd", typeof(SplashEnd));
+		});
+		Engine.RegisterScene("loading", () => Root("loading", typeof(loading)));
+	}
+
+	/// A root object carrying the scripts, named as in the scene.
+	static GameObject Root(string name, params Type[] scripts)
+	{
+		GameObject go = new GameObject(name);
+		foreach (Type t in scripts) go.AddComponent(t);
+		return go;
+	}
+}

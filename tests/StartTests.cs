@@ -1,0 +1,12 @@
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void SplashFadesIntoLoadingWhichAsksForTheMenu()
+	{
+		Play p = Play.Run("wait 3;show");
+		Assert.Contains("loading scene:UIPlayerSelect", p.Err);
+		Assert.Contains("Level 'UIPlayerSelect' couldn't be loaded", p.Err);
+	}
+}
