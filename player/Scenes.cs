@@ -11,10 +11,12 @@ public static class Scenes
 			Root("SplashEnd", typeof(SplashEnd));
 		});
 		Engine.RegisterScene("loading", () => Root("loading", typeof(loading)));
+		Engine.RegisterScene("UIPlayerSelect", MenuScene.Build);
+		Engine.RegisterScene("GameScene", RunScene.Build);
 	}
 
 	/// A root object carrying the scripts, named as in the scene.
-	static GameObject Root(string name, params Type[] scripts)
+	public static GameObject Root(string name, params Type[] scripts)
 	{
 		GameObject go = new GameObject(name);
 		foreach (Type t in scripts) go.AddComponent(t);

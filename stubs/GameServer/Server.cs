@@ -72,8 +72,14 @@ namespace GameServer {
 			while (true) {
 				HttpListenerContext c;
 				try { c = await listener.GetContextAsync(); } catch (Exception) { return; }
+				_ = Task.Run(() => Serve(c));
+			}
+		}
+
+		void Serve(HttpListenerContext c) {
+			try {
 				string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
-				string page = c.Request.Url.AbsolutePath.TrimStart('/');
+				string page = c.Request.Url.AbsolutePath;
 				page = page.Substring(page.LastIndexOf('/') + 1);
 				string reply;
 				lock (this) reply = Handle(page, ParseForm(c.Request.Url.Query.TrimStart('?') + "&" + body));
@@ -81,8 +87,9 @@ namespace GameServer {
 				c.Response.StatusCode = reply == null ? 404 : 200;
 				c.Response.ContentType = "text/plain; charset=utf-8";
 				byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "not found");
-				try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (Exception) { }
-			}
+				c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				c.Response.Close();
+			} catch (Exception) { }
 		}
 
 		// The game joins fields with "&&" and does not encode them; empty pieces are skipped.
