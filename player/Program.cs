@@ -67,6 +67,14 @@ public static class Program
 			Engine.Frame();
 			return "";
 		}
+		case "type": {
+			// type <object> <text>: keyboard input into a field; the label shows (and the game reads) the text
+			GameObject go = Find(w.Length > 1 ? w[1] : "");
+			if (go == null || !go.activeInHierarchy) return "no visible field " + arg + "\n";
+			go.GetComponent<UILabel>().text = arg.Substring(w[1].Length).Trim();
+			Engine.Frame();
+			return "";
+		}
 		case "slide": {
 			GameObject go = Find(w.Length > 1 ? w[1] : "");
 			if (go == null || !go.activeInHierarchy) return "no visible slider " + arg + "\n";
@@ -145,8 +153,8 @@ public static class Program
 			UIButton b = Has<UIButton>(go);
 			bool click = b != null || Has<UIEventListener>(go) != null;
 			string s = "";
-			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) s += " \"" + label.text.Replace("\n", "\\n") + "\"";
-			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) s += " [" + sprite.spriteName + "]";
+			if (label != null && label.isVisible && !string.IsNullOrEmpty(label.text)) s += " \"" + label.text.Replace("\n", "\\n") + "\"";
+			if (sprite != null && sprite.isVisible && !string.IsNullOrEmpty(sprite.spriteName)) s += " [" + sprite.spriteName + "]";
 			if (click) s += b != null && !b.isEnabled ? " (disabled)" : " (click)";
 			if (s != "") sb.Append(path).Append(s).Append('\n');
 		}

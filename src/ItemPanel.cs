@@ -99,7 +99,7 @@ public class ItemPanel : MonoBehaviour
             m_txtLv.GetComponent<UILabel>().text = string.Format("lv{0}", saveData.level);
             m_num.GetComponent<UILabel>().text = string.Format("x{0}", saveData.num);
         }
-		bool top = PlayerData.IsItemTopLevelByType(m_itemInfo.m_type);
+		bool top = m_itemInfo.m_type == ItemType.Item_Type_GiftPackage || PlayerData.IsItemTopLevelByType(m_itemInfo.m_type);
 		
 		m_btnBuy.SetActive(true);
         if (m_itemInfo.m_type == ItemType.Item_Type_GiftPackage)

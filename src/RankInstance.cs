@@ -52,8 +52,8 @@ public class RankInstance : MonoBehaviour {
         // DirectShare runs.
         Application.CaptureScreenshot("Sceenshot.png");
 
-        // rank is already 1-based, so the shared text shows one place after the row's position.
-        string desSring = string.Format(Localization.Get("sharepk"),rank+1);
+        // rank is already 1-based.
+        string desSring = string.Format(Localization.Get("sharepk"),rank);
         Social.DirectShare(Platform.WEIXIN_CIRCLE,
             desSring,
             "",

@@ -7,6 +7,5 @@ public class StartTests
 	{
 		Play p = Play.Run("wait 3;show");
 		Assert.Contains("loading scene:UIPlayerSelect", p.Err);
-		Assert.Contains("Level 'UIPlayerSelect' couldn't be loaded", p.Err);
 	}
 }

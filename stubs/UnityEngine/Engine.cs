@@ -51,6 +51,7 @@ namespace UnityEngine {
 				while (Time.ft + Time.fixedDeltaTime <= Time.t + 1e-5f) {
 					Time.ft += Time.fixedDeltaTime;
 					Pass("FixedUpdate");
+					Contacts();
 				}
 			} finally { Time.inFixed = false; }
 			StartPending();
@@ -86,7 +87,7 @@ namespace UnityEngine {
 
 		public static void Reset() {
 			foreach (var g in objects.ToArray()) if (g.tr.parentT == null) DestroyNow(g);
-			objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); scenes.Clear();
+			objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); destroys.Clear(); scenes.Clear();
 			built = null; pendingLoad = null; pendingOp = null; loadedScene = ""; quitRequested = false;
 			Time.Reset(); Input.Reset(); Resources.cache.Clear(); PlayerPrefs.Unload(); Debug.errorCount = 0;
 		}
@@ -278,6 +279,29 @@ namespace UnityEngine {
 				return;
 			}
 			invokes.Add(new Invocation { mb = mb, name = name, at = Time.t + delay, repeat = repeat });
+		}
+
+		// ---- trigger contacts ----
+		// A collider is a unit box scaled by its object; when a CharacterController's box starts to overlap
+		// another collider's, both objects get OnTriggerEnter with the other collider.
+		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		static void Contacts() {
+			var all = new List<Collider>();
+			foreach (var g in objects) if (g.Live) foreach (var c in g.comps) if (c is Collider col) all.Add(col);
+			foreach (var a in all) {
+				if (!(a is CharacterController)) continue;
+				foreach (var b in all) {
+					if (b is CharacterController) continue;
+					Vector3 d = a.transform.position - b.transform.position, s = a.transform.lossyScale + b.transform.lossyScale;
+					bool hit = Math.Abs(d.x) * 2 < s.x && Math.Abs(d.y) * 2 < s.y && Math.Abs(d.z) * 2 < s.z;
+					if (!hit) { touching.Remove((a, b)); continue; }
+					if (!touching.Add((a, b))) continue;
+					Send(a.go, "OnTriggerEnter", b, true, SendMessageOptions.DontRequireReceiver);
+					Send(b.go, "OnTriggerEnter", a, true, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			touching.RemoveWhere(p => !p.Item1 || !p.Item2);
 		}
 
 		// ---- coroutines ----

@@ -8,6 +8,7 @@ namespace UnityEngine {
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
 		volatile bool done;
+		Task fetch;
 		byte[] data = new byte[0];
 		string failure;
 
@@ -17,7 +18,7 @@ namespace UnityEngine {
 				done = true;
 				return;
 			}
-			Task.Run(() => Fetch(url, postData));
+			fetch = Task.Run(() => Fetch(url, postData));
 		}
 
 		async Task Fetch(string url, byte[] postData) {
@@ -47,6 +48,8 @@ namespace UnityEngine {
 
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
-		public override bool keepWaiting { get { return !done; } }
+		// Frames are not paced in real time, so a coroutine waiting on the request holds its frame until the reply
+		// (or the client's timeout) comes, as a loopback reply would arrive within a frame or two.
+		public override bool keepWaiting { get { if (!done) fetch.Wait(); return !done; } }
 	}
 }

@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// The run (GameScene), started from the menu through the start shop.
+public class RunTests
+{
+	const string Start = "wait 5;click btn_start;wait 1;click m_btnGameStart;wait 1;click m_btnStart;wait 4;";
+	const string Hud = "UI Root/UIPlayManage/m_play";
+	const string Relive = "UI Root/UIPlayManage/m_relive";
+	const string Die = "hit Obstacle;hit Obstacle;hit Obstacle;wait 2;";
+
+	// An install past the guide run, with saved ints ("key value") stored as the game stores them.
+	static string Install(params string[] saves)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+		string text = "i\tnewhandguide\t0\n";
+		foreach (string s in saves) {
+			string[] kv = s.Split(' ');
+			text += "s\t" + kv[0] + "\t" + Convert.ToBase64String(BitConverter.GetBytes(int.Parse(kv[1]))) + "\n";
+		}
+		File.WriteAllText(path, text);
+		return path;
+	}
+
+	// Each HUD screen printed (they start with the distance label).
+	static string[] Huds(string output) => output.Split(Hud + "/m_txtRunMeter").Skip(1).ToArray();
+	static int Num(string screen, string name) => int.Parse(Regex.Match(screen, Regex.Escape(name) + " ?\"[+x×]?(\\d+)").Groups[1].Value);
+	static int Hearts(string screen) => Regex.Matches(screen, "heart \\[icon_heart\\]").Count;
+
+	[Fact]
+	public void RunnerMovesJumpsRollsAndLosesHearts()
+	{
+		Play p = Play.Run(Start + "wait 2;show " + Hud + ";key UpArrow;hit ObstacleLow;drag 300 400 300 100;hit ObstacleHigh;wait 1;show " + Hud
+			+ ";hit Obstacle;show " + Hud, Install());
+		string[] s = Huds(p.Out);
+		Assert.Equal(3, s.Length);
+		Assert.True(Num(s[1], "") > Num(s[0], "") + 5, p.Out);
+		Assert.Equal(new[] { 3, 3, 2 }, s.Select(Hearts).ToArray());
+	}
+
+	[Fact]
+	public void PowerUpsUseUpItemsAndNoneLeftOpensTheShop()
+	{
+		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";click m_skill2;show UI Root/UIPlayManage", Install());
+		string hud = Huds(p.Out)[0];
+		Assert.Contains("m_skillNum0 \"x1\"", hud);
+		Assert.Contains("m_txtCrazyNum \"×1\"", hud);
+		Assert.Contains("[icon_item_magnet]", hud);
+		Assert.Contains("[icon_item_stealth]", hud);
+		Assert.True(Num(hud, "m_txtCoins") > 0, hud);
+		Assert.Contains("m_itemShop/m_grid/Item_Show(Clone)/m_imgSprite [icon_item_double]", p.Out);
+	}
+
+	[Fact]
+	public void PauseWaitsForTheCountDownOrQuitsToTheMenu()
+	{
+		Play p = Play.Run(Start + "click m_btnPause;show " + Hud + ";wait 2;show " + Hud + ";click m_btnCancel;show " + Hud
+			+ ";wait 4;show " + Hud + ";click m_btnPause;click m_btnDefine;wait 3;show", Install());
+		string[] s = Huds(p.Out);
+		Assert.Equal(Num(s[0], ""), Num(s[1], ""));
+		Assert.Contains("m_waitResume/m_txtTime \"3\"", s[2]);
+		Assert.True(Num(s[3], "") > Num(s[2], "") + 5, p.Out);
+		Assert.Contains("UI Root/UIManage/m_txtCoins \"1000\"", s[3]);
+	}
+
+	[Fact]
+	public void InRunItemShopLeadsToTheDiamondShopAndBack()
+	{
+		Play p = Play.Run(Start + "click m_skill2;click m_btnCoinAdd;show UI Root/UIPlayManage/m_diamondShop;click UI Root/UIPlayManage/m_diamondShop/m_btnClose;"
+			+ "click UI Root/UIPlayManage/m_itemShop/m_btnClose;show " + Hud + ";wait 4;show " + Hud, Install());
+		Assert.Contains("m_diamondShop/m_grid/diamond_Show(Clone)/m_txtCost", p.Out);
+		string[] s = Huds(p.Out);
+		Assert.Contains("m_waitResume/m_txtTime \"3\"", s[0]);
+		Assert.True(Num(s[1], "") > Num(s[0], "") + 5, p.Out);
+	}
+
+	[Fact]
+	public void ReviveForDiamondsThenGoOnWithAnotherActorForCoins()
+	{
+		string panel = Relive + "/m_ActorRelayList";
+		Play p = Play.Run(Start + Die + "show " + Relive + ";click " + panel + "0/m_btnBuy;wait 3;show " + Hud + ";" + Die
+			+ "show " + Relive + ";click " + panel + "1/m_btnBuy;wait 1;show " + Hud, Install("diamond 100", "actor1:isUnlock 1"));
+		Assert.Contains(panel + "0/m_imgBuyDec [text_revive]", p.Out);
+		Assert.Contains(panel + "0/m_txtCost \"25\"", p.Out);
+		Assert.Contains(panel + "1/m_imgBuyDec [text_relay]", p.Out);
+		Assert.Contains(panel + "1/m_txtCost \"1000\"", p.Out);
+		Assert.Contains(Relive + "/m_txtDiamond \"75\"", p.Out);
+		string[] s = Huds(p.Out);
+		Assert.Equal(2, s.Length);
+		Assert.Equal(3, Hearts(s[0]));
+		Assert.True(Hearts(s[1]) > 0);
+	}
+
+	[Fact]
+	public void ClosingReviveGrantsRewardsThenResultsCreditTheMenu()
+	{
+		Play p = Play.Run(Start + "wait 50;" + Die + "click m_btnClose;wait 5;show UI Root/UIPlayManage/m_openTBox;click m_btnDefine;"
+			+ "click m_btnNext;show UI Root/UIPlayManage/m_result;click m_btnDefine;wait 5;show UI Root/UIManage/m_txtCoins", Install());
+		Assert.Contains("item_icon0 [icon_gold]", p.Out);
+		Assert.Contains("item_icon0/number_ \"x200\"", p.Out);
+		int distance = Num(p.Out, "m_txtDistance"), score = Num(p.Out, "m_result/m_txtScore"), coins = Num(p.Out, "m_result/m_txtCoins");
+		Assert.InRange(distance, 500, 600);
+		Assert.Equal(distance, score);
+		Assert.Contains("m_txtHigh", p.Out);
+		Assert.EndsWith("：" + score + "\"", Regex.Match(p.Out, "m_txtHigh \"[^\"]*\"").Value);
+		Assert.Equal(1000 + 200 + coins, Num(p.Out, "UI Root/UIManage/m_txtCoins"));
+	}
+
+	[Fact]
+	public void FirstRunShowsGuideHintsThatCloseOnTheRightInput()
+	{
+		string guide = "UI Root/UIPlayManage/GameGuide(Clone)", ui = "UI Root/UIPlayManage";
+		Play p = Play.Run(Start + "wait 1.5;show " + guide + ";key LeftArrow;show " + guide + ";wait 9;show " + ui + ";wait 1;show " + ui
+			+ ";click m_flyItem;wait 1;show " + ui);
+		string[] s = Huds(p.Out);
+		Assert.Single(Regex.Matches(p.Out.Substring(0, p.Out.IndexOf(Hud)), "LeftGuide \\[LeftGuide\\]"));
+		Assert.Contains("FlyGuide [FlyGuide]", s[0]);
+		Assert.Contains("FlyGuide [FlyGuide]", s[1]);
+		Assert.Equal(Num(s[0], ""), Num(s[1], ""));
+		Assert.DoesNotContain("FlyGuide", s[2]);
+		Assert.True(Num(s[2], "") > Num(s[1], ""), p.Out);
+	}
+}
