@@ -9,6 +9,9 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
+		// The server stand-in's default address unless a setting names another.
+		NetworkManger.host_domain = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:8421/";
+		if (Environment.GetEnvironmentVariable("GAME_OFFLINE") == "1") Engine.offline = true;
 		for (int i = 0; i < args.Length; i++) {
 			switch (args[i]) {
 			case "--prefs": Engine.prefsPath = args[++i]; break;
@@ -27,12 +30,9 @@ public static class Program
 		return 0;
 	}
 
-	/// Settings from the environment, the scene table, then Splash as the first scene.
+	/// The scene table, then Splash as the first scene.
 	public static void Start()
 	{
-		string server = Environment.GetEnvironmentVariable("GAME_SERVER");
-		if (!string.IsNullOrEmpty(server)) NetworkManger.host_domain = server;
-		if (Environment.GetEnvironmentVariable("GAME_OFFLINE") == "1") Engine.offline = true;
 		Scenes.Register();
 		Engine.LoadScene("Splash");
 	}

@@ -27,7 +27,7 @@ public static class RunScene
 		UseItemManage use = Child(pm.m_play, "UseItemManage").AddComponent<UseItemManage>();
 		Engine.SetListSize(use, "m_auxList", 4);
 		foreach (GameObject aux in use.m_auxList) aux.AddComponent<Useitem>();
-		pm.m_result.AddComponent<UIResult>();
+		Results(pm.m_result.AddComponent<UIResult>());
 		UIRelive relive = pm.m_relive.AddComponent<UIRelive>();
 		Engine.SetListSize(relive, "m_ActorRelayList", 4);
 		foreach (GameObject panel in relive.m_ActorRelayList) panel.AddComponent<ActorRelayPanel>();
@@ -57,6 +57,27 @@ public static class RunScene
 			for (int i = 0; i < 4; i++) Zone(20 + 20 * i, (GameGuide.GuideType)(i + 1), GameGuide.CompleteConditions.Slide, hints[i], null);
 			Zone(100, GameGuide.GuideType.Guide_Type_Flying, GameGuide.CompleteConditions.Click, "FlyGuide", "m_flyItem");
 		}
+	}
+
+	// The results' bonus rows fade in one after another (score rows, then coin rows); each row group
+	// then counts its total up at the bonus rate, and at the end the record check runs.
+	static void Results(UIResult result)
+	{
+		GameObject[] rows = { result.m_petScore, result.m_equipScore, result.m_actorScore, result.m_petCoin, result.m_equipCoin, result.m_actorCoin };
+		ResultEffect[] fx = new ResultEffect[rows.Length];
+		TweenAlpha[] fade = new TweenAlpha[rows.Length];
+		for (int i = 0; i < rows.Length; i++) {
+			fx[i] = rows[i].AddComponent<ResultEffect>();
+			rows[i].AddComponent<UISprite>();
+			fade[i] = rows[i].AddComponent<TweenAlpha>();
+			fade[i].enabled = false;
+		}
+		for (int i = 0; i < rows.Length - 1; i++) fade[i].onFinished.Add(new EventDelegate(fx[i + 1].StartEffect));
+		fade[2].onFinished.Add(new EventDelegate(() => result.OnScoreAddComeUp(fx[2].m_txtNum)));
+		fade[5].onFinished.Add(new EventDelegate(() => result.OnCoinAddComeUp(fx[5].m_txtNum)));
+		fade[5].onFinished.Add(new EventDelegate(result.OnHighScore));
+		result.m_highIcon.AddComponent<UISprite>().spriteName = "icon_record";
+		result.m_highIcon.SetActive(false);
 	}
 
 	// What the prefab files cannot say: the hints start hidden, each showing its picture, and the

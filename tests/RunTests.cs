@@ -44,13 +44,18 @@ public class RunTests
 	[Fact]
 	public void PowerUpsUseUpItemsAndNoneLeftOpensTheShop()
 	{
-		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";click m_skill2;show UI Root/UIPlayManage", Install());
+		string crazy = "UI Root/UIPlayManage/m_buyCrazyUI";
+		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";click m_btnCrazy;click m_btnCrazy;show " + crazy
+			+ ";click " + crazy + "/m_btnBuyCrazy;wait 1;show " + Hud + "/m_waitResume;wait 4;click m_skill2;show UI Root/UIPlayManage", Install());
 		string hud = Huds(p.Out)[0];
 		Assert.Contains("m_skillNum0 \"x1\"", hud);
 		Assert.Contains("m_txtCrazyNum \"×1\"", hud);
 		Assert.Contains("[icon_item_magnet]", hud);
 		Assert.Contains("[icon_item_stealth]", hud);
 		Assert.True(Num(hud, "m_txtCoins") > 0, hud);
+		Assert.Contains(crazy + "/m_btnBuyCrazy (click)", p.Out);
+		Assert.Contains("m_waitResume/m_txtTime \"3\"", p.Out);
+		Assert.Contains("rechargefailed 4", p.Err);
 		Assert.Contains("m_itemShop/m_grid/Item_Show(Clone)/m_imgSprite [icon_item_double]", p.Out);
 	}
 

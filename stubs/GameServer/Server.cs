@@ -37,7 +37,7 @@ namespace GameServer {
 		Seed data;
 
 		static void Main(string[] args) {
-			int port = 0;
+			int port = 8421;
 			string seed = null;
 			for (int i = 0; i + 1 < args.Length; i++) {
 				if (args[i] == "--port") port = int.Parse(args[++i]);
