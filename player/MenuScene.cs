@@ -1,6 +1,7 @@
 // The menu scene (UIPlayerSelect): its root objects and the scene data the jobs need.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class MenuScene
@@ -77,6 +78,8 @@ public static class MenuScene
 			task.m_treasureObj })
 			go.SetActive(false);
 		Online(ui);
+		Actors(ui);
+		Offers(ui);
 	}
 
 	// The online screens (gift code, mail, name, contests, leaderboard): sign-up panels with their costs,
@@ -93,6 +96,55 @@ public static class MenuScene
 		ui.mail_viewer.mail_instance.gameObject.SetActive(false);   // set by Show; no row of its own
 		foreach (GameObject go in new[] { rank.m_pkGame, rank.m_EditInfo, rank.m_Register, rank.m_RankInfo, rank.m_Champion, rank.m_People, dot })
 			go.SetActive(false);
+	}
+
+	// The settings' on/off labels and the luck wheel's spin price (texts the scene shows as they are).
+	static void Offers(UIManage ui)
+	{
+		UISettings s = ui.m_setting.GetComponent<UISettings>();
+		Add<UILabel>(s.m_txtAudioOn).text = "音效：开";
+		Add<UILabel>(s.m_txtAudioOff).text = "音效：关";
+		Add<UILabel>(s.m_txtMusicOn).text = "音乐：开";
+		Add<UILabel>(s.m_txtMusicOff).text = "音乐：关";
+		UILuckGame luck = ui.m_luckGame.GetComponent<UILuckGame>();
+		luck.m_txtCost.text = "1000";
+		luck.m_iconCost.spriteName = "icon_gold";
+	}
+
+	// The actor screens: each heart of the select and level-up panels lights its sprite while its toggle is on
+	// (NGUI's active sprite).
+	static void Actors(UIManage ui)
+	{
+		UILevelup lv = ui.m_levelUp.GetComponent<UILevelup>();
+		foreach (HpPanel hp in new[] { ui.m_SelectPlayer.GetComponent<UISelectPlayer>().m_hp, lv.m_lvBefore.m_hp, lv.m_lvAfter.m_hp }) {
+			Engine.SetListSize(hp, "m_heartIcon", 6);
+			foreach (GameObject icon in hp.m_heartIcon) {
+				UIToggle toggle = Add<UIToggle>(icon);
+				GameObject heart = Child(icon, "heart", typeof(UISprite));
+				heart.GetComponent<UISprite>().spriteName = "icon_heart";
+				heart.SetActive(false);
+				toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
+			}
+		}
+		// The level-up panel's level and stat rows: title, old value, arrow and new value fade in one after
+		// another (each fade's end starts the next), then the next row; they rest hidden.
+		UpgradeShow up = ui.m_upgrade.GetComponent<UpgradeShow>();
+		NumAddPanel[] rows = up.m_info.Prepend(up.m_level).Select(Add<NumAddPanel>).ToArray();
+		for (int i = 0; i < rows.Length; i++) {
+			Fade(rows[i].m_title, rows[i].SetTitleFinish);
+			Fade(rows[i].m_num1, rows[i].SetNum1Finsh);
+			Fade(rows[i].m_arrow.transform, rows[i].SetArrowFinsh);
+			Fade(rows[i].m_num2, i + 1 < rows.Length ? rows[i + 1].StartEffect : null);
+			rows[i].ClearEffect();
+		}
+
+		void Fade(Component c, EventDelegate.Callback next)
+		{
+			TweenAlpha fade = Add<TweenAlpha>(c);
+			fade.from = 0f;
+			fade.enabled = false;
+			if (next != null) fade.onFinished.Add(new EventDelegate(next));
+		}
 	}
 
 	static void SignUp(GameObject go, int index, CostType cost, int value)

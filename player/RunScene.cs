@@ -24,6 +24,7 @@ public static class RunScene
 			toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
 		}
 		play.m_waitResume.AddComponent<WaitResume>();
+		play.m_txtFlyCDTime.transform.parent = play.m_flyShield.transform;	// the count-down shows on the gauge's cover
 		UseItemManage use = Child(pm.m_play, "UseItemManage").AddComponent<UseItemManage>();
 		Engine.SetListSize(use, "m_auxList", 4);
 		foreach (GameObject aux in use.m_auxList) aux.AddComponent<Useitem>();
@@ -48,7 +49,9 @@ public static class RunScene
 		runner.AddComponent<Animator>();
 
 		Scenes.Root("FloorCache", typeof(FloorCache));
-		Scenes.Root("ItemCache", typeof(ItemCache)).GetComponent<ItemCache>().m_ltPrefabs.Add(Resources.Load<GameObject>("Prefabs/Item"));
+		ItemCache items = Scenes.Root("ItemCache", typeof(ItemCache)).GetComponent<ItemCache>();
+		items.m_ltPrefabs.Add(Resources.Load<GameObject>("Prefabs/Item"));
+		items.m_ltPrefabs.Add(Resources.Load<GameObject>("Prefabs/Treasure"));
 
 		Art();
 		// The guide run's level has guide zones across the road: four swipe hints, then the fly button hint.
@@ -80,10 +83,11 @@ public static class RunScene
 		result.m_highIcon.SetActive(false);
 	}
 
-	// What the prefab files cannot say: the hints start hidden, each showing its picture, and the
-	// floating texts fade out.
+	// What the prefab files cannot say: the treasure pickup's kind, the hints start hidden, each
+	// showing its picture, and the floating texts fade out.
 	static void Art()
 	{
+		Resources.Load<GameObject>("Prefabs/Treasure").GetComponent<Item>().typeItem = Item.TypeItem.Treasure;
 		foreach (Transform hint in Resources.Load<GameObject>("Prefabs/UI/GameGuide").transform) {
 			hint.GetComponent<UISprite>().spriteName = hint.name;
 			hint.gameObject.SetActive(false);

@@ -623,5 +623,6 @@ public class EquipPanel : MonoBehaviour {
                 }
             }
         } while (mi != null);
+        RefreshEquipNum();
     }
 }

@@ -59,6 +59,11 @@ public class GameAttribute : MonoBehaviour {
 		SetUseActor(PlayerData.m_selectActor);
 	}
 
+	void Start () {
+		// The fly gauge starts empty; the HUD counts down the seconds until it is full.
+		UIGamePlay.instance.SetMaxFlyCDTime();
+	}
+
 	/// <summary>
 	/// The run goes on with this actor: its life, speed and mp recovery come from its table row.
 	/// </summary>

@@ -46,7 +46,8 @@ public class RunTests
 	{
 		string crazy = "UI Root/UIPlayManage/m_buyCrazyUI";
 		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";click m_btnCrazy;click m_btnCrazy;show " + crazy
-			+ ";click " + crazy + "/m_btnBuyCrazy;wait 1;show " + Hud + "/m_waitResume;wait 4;click m_skill2;show UI Root/UIPlayManage", Install());
+			+ ";click " + crazy + "/m_btnBuyCrazy;wait 1;show " + Hud + "/m_waitResume;wait 4;"
+			+ "wait 22;click m_flyItem;hit Obstacle;show " + Hud + ";click m_skill2;show UI Root/UIPlayManage", Install());
 		string hud = Huds(p.Out)[0];
 		Assert.Contains("m_skillNum0 \"x1\"", hud);
 		Assert.Contains("m_txtCrazyNum \"×1\"", hud);
@@ -56,6 +57,8 @@ public class RunTests
 		Assert.Contains(crazy + "/m_btnBuyCrazy (click)", p.Out);
 		Assert.Contains("m_waitResume/m_txtTime \"3\"", p.Out);
 		Assert.Contains("rechargefailed 4", p.Err);
+		Assert.Equal(3, Hearts(Huds(p.Out)[1]));
+		Assert.Contains("Click Fly Item", p.Err);
 		Assert.Contains("m_itemShop/m_grid/Item_Show(Clone)/m_imgSprite [icon_item_double]", p.Out);
 	}
 
@@ -102,16 +105,17 @@ public class RunTests
 	[Fact]
 	public void ClosingReviveGrantsRewardsThenResultsCreditTheMenu()
 	{
-		Play p = Play.Run(Start + "wait 50;" + Die + "click m_btnClose;wait 5;show UI Root/UIPlayManage/m_openTBox;click m_btnDefine;"
-			+ "click m_btnNext;show UI Root/UIPlayManage/m_result;click m_btnDefine;wait 5;show UI Root/UIManage/m_txtCoins", Install());
-		Assert.Contains("item_icon0 [icon_gold]", p.Out);
-		Assert.Contains("item_icon0/number_ \"x200\"", p.Out);
+		Play p = Play.Run(Start + "wait 50;" + Die + "click m_btnClose;wait 9;show UI Root/UIPlayManage/m_openTBox;click m_btnDefine;"
+			+ "wait 5;show UI Root/UIPlayManage/m_result;click m_btnNext;click m_btnDefine;wait 5;show UI Root/UIManage/m_txtCoins", Install());
+		// The 500 m reward is 200 coins (boxes picked up on the road may add more).
+		string gold = "item_icon" + Regex.Match(p.Out, "item_icon(\\d+) \\[icon_gold\\]").Groups[1].Value + "/number_";
+		Assert.True(Num(p.Out, gold) >= 200, p.Out);
 		int distance = Num(p.Out, "m_txtDistance"), score = Num(p.Out, "m_result/m_txtScore"), coins = Num(p.Out, "m_result/m_txtCoins");
 		Assert.InRange(distance, 500, 600);
 		Assert.Equal(distance, score);
-		Assert.Contains("m_txtHigh", p.Out);
+		Assert.Contains("m_result/m_highIcon [icon_record]", p.Out);
 		Assert.EndsWith("：" + score + "\"", Regex.Match(p.Out, "m_txtHigh \"[^\"]*\"").Value);
-		Assert.Equal(1000 + 200 + coins, Num(p.Out, "UI Root/UIManage/m_txtCoins"));
+		Assert.Equal(1000 + Num(p.Out, gold) + coins, Num(p.Out, "UI Root/UIManage/m_txtCoins"));
 	}
 
 	[Fact]
