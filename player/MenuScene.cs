@@ -41,7 +41,7 @@ public static class MenuScene
 		UITask task = Add<UITask>(ui.m_Task);
 		Engine.SetListSize(Add<TaskItem>(task.m_Task), "m_TaskList", 5);
 		Add<AchiveItem>(task.m_Achive);
-		Add<UIButton>(task.m_backItem).onClick.Add(new EventDelegate(ui.ShowTreasure));	// the chest entry beside the lists
+		Add<UIButton>(task.m_backItem).onClick.Add(new EventDelegate(task.ShowTreasure));	// the chest entry beside the lists
 		Engine.SetListSize(Add<TreasureBox>(task.m_Treasure), "m_itemList", 5);
 		UIShop shop = Add<UIShop>(ui.m_Shop);
 		Add<UIItem>(shop.m_Item);
@@ -78,6 +78,7 @@ public static class MenuScene
 			task.m_treasureObj })
 			go.SetActive(false);
 		Online(ui);
+		Tasks(task);
 		Actors(ui);
 		Offers(ui);
 	}
@@ -145,6 +146,13 @@ public static class MenuScene
 			fade.enabled = false;
 			if (next != null) fade.onFinished.Add(new EventDelegate(next));
 		}
+	}
+
+	// Each task row's link to the task list (TaskPanel.m_TaskItem), which redraws the rows.
+	static void Tasks(UITask task)
+	{
+		foreach (GameObject row in task.m_Task.GetComponent<TaskItem>().m_TaskList)
+			Add<TaskPanel>(row).m_TaskItem = task.m_Task;
 	}
 
 	static void SignUp(GameObject go, int index, CostType cost, int value)

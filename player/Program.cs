@@ -112,25 +112,31 @@ public static class Program
 		return all.Length > 0 ? all[0] : null;
 	}
 
-	/// An object by path from a root ("UI Root/UIManage/btn") or by name anywhere, visible ones first.
+	/// An object by path from a root ("UI Root/UIManage/btn") or by name anywhere, visible ones first;
+	/// "name@N" is the N-th visible one of that name or path (rows of a list share one name).
 	public static GameObject Find(string name)
 	{
 		GameObject hidden = null;
+		int at = name.LastIndexOf('@'), skip = 0;
+		if (at > 0 && int.TryParse(name.Substring(at + 1), out skip)) {
+			name = name.Substring(0, at);
+			skip--;
+		}
 		foreach (GameObject root in Engine.Roots()) {
-			GameObject found = Find(root, root.name, name, ref hidden);
+			GameObject found = Find(root, root.name, name, ref hidden, ref skip);
 			if (found != null) return found;
 		}
 		return hidden;
 	}
 
-	static GameObject Find(GameObject go, string path, string name, ref GameObject hidden)
+	static GameObject Find(GameObject go, string path, string name, ref GameObject hidden, ref int skip)
 	{
 		if (path == name || go.name == name) {
-			if (go.activeInHierarchy) return go;
-			if (hidden == null) hidden = go;
+			if (!go.activeInHierarchy) { if (hidden == null) hidden = go; }
+			else if (skip-- <= 0) return go;
 		}
 		foreach (Transform t in go.transform) {
-			GameObject found = Find(t.gameObject, path + "/" + t.name, name, ref hidden);
+			GameObject found = Find(t.gameObject, path + "/" + t.name, name, ref hidden, ref skip);
 			if (found != null) return found;
 		}
 		return null;

@@ -39,6 +39,8 @@ public class AchiveItem : MonoBehaviour {
 
     void OnDisable()
     {
+        // Switching to the task or treasure tab hides this list inside the open screen.
+        if (transform.parent.gameObject.activeSelf) return;
         SoundManager.instance.PlayingSound("back");
 
         UIManage.instance.ShowSelectPlayer();

@@ -217,14 +217,14 @@ public class MissionManage
 		{
 			if(taskInfo.m_isOnce)
 			{
-				if(m_curTask.m_curNum <= (int)GameAttribute.gameAttribute.distance)
+				if(m_curTask.m_curNum <= (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd())
 				{
-					m_curTask.m_curNum = (int)GameAttribute.gameAttribute.distance;
+					m_curTask.m_curNum = (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd();
 				}
 			}
 			else
 			{
-				int temp = (int)GameAttribute.gameAttribute.distance + m_curTask.m_curNum;
+				int temp = (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd() + m_curTask.m_curNum;
 				m_curTask.m_curNum = temp;
 			}
 		}

@@ -33,7 +33,8 @@ public class TreasureBox : MonoBehaviour
 	}
 	// Update is called once per frame
 	void Update () 
-	{			
+	{
+		TouchInput();
 	}
 	public void InitTreasureBox()
 	{		
