@@ -1,8 +1,7 @@
 /*
- * A pickup on the road. Each frame it checks the runner: within reach it is collected (a coin adds
- * to the run's coins, doubled while double coins runs; a treasure box counts one box), within
- * magnet range a coin flies to the runner, and once the runner has passed it goes back to
- * ItemCache.
+ * A pickup on the road. When the runner's collider touches it, it is collected (a coin adds to the
+ * run's coins, doubled while double coins runs; a treasure box counts one box); within magnet
+ * range a coin flies to the runner, and once the runner has passed it goes back to ItemCache.
  */
 using System;
 using UnityEngine;
@@ -33,8 +32,11 @@ public class Item : MonoBehaviour {
 			pos = new Vector3(Mathf.Lerp(pos.x, target.x, t), Mathf.Lerp(pos.y, target.y, t), Mathf.Lerp(pos.z, target.z, t));
 			transform.position = pos;
 		}
-		if (Mathf.Abs(target.x - pos.x) < 1f && Mathf.Abs(target.y - pos.y) < 1.5f && Mathf.Abs(target.z - pos.z) < 1f) {
-			Collect(runner);
+	}
+
+	void OnTriggerEnter (Collider other) {
+		if (other.CompareTag("Player") && Controller.instace != null && !Controller.instace.isDead) {
+			Collect(Controller.instace);
 		}
 	}
 
