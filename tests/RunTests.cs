@@ -106,7 +106,7 @@ public class RunTests
 	public void ClosingReviveGrantsRewardsThenResultsCreditTheMenu()
 	{
 		Play p = Play.Run(Start + "wait 50;" + Die + "click m_btnClose;wait 9;show UI Root/UIPlayManage/m_openTBox;click m_btnDefine;"
-			+ "wait 5;show UI Root/UIPlayManage/m_result;click m_btnNext;click m_btnDefine;wait 5;show UI Root/UIManage/m_txtCoins", Install());
+			+ "wait 5;show UI Root/UIPlayManage/m_result;click m_btnNext;click m_btnDefine;wait 5;show UI Root/UIManage/m_txtCoins;click m_btnReward;show UI Root/UIManage/m_Task", Install());
 		// The 500 m reward is 200 coins (boxes picked up on the road may add more).
 		string gold = "item_icon" + Regex.Match(p.Out, "item_icon(\\d+) \\[icon_gold\\]").Groups[1].Value + "/number_";
 		Assert.True(Num(p.Out, gold) >= 200, p.Out);
@@ -116,6 +116,9 @@ public class RunTests
 		Assert.Contains("m_result/m_highIcon [icon_record]", p.Out);
 		Assert.EndsWith("：" + score + "\"", Regex.Match(p.Out, "m_txtHigh \"[^\"]*\"").Value);
 		Assert.Equal(1000 + Num(p.Out, gold) + coins, Num(p.Out, "UI Root/UIManage/m_txtCoins"));
+		// Achievements counted the run: single-run distance and coins.
+		Assert.Contains("m_curNum \"" + distance + "/500\"", p.Out);
+		Assert.Contains("m_curNum \"" + coins + "/200\"", p.Out);
 	}
 
 	[Fact]
