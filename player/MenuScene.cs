@@ -17,15 +17,15 @@ public static class MenuScene
 		Scenes.Root("NetworkManger", typeof(NetworkManger));
 		Scenes.Root("Recharge", typeof(Recharge));
 		GameObject uiRoot = Scenes.Root("UI Root");
-		GameObject camera = Child(uiRoot, "Camera");
+		GameObject camera = Scenes.Child(uiRoot, "Camera");
 		Scenes.Root("UIMessageBox", typeof(UIMessageBox)).GetComponent<UIMessageBox>().m_camera = camera;
 		Scenes.Root("UIJumpText", typeof(UIJumpText));
-		UIManage ui = Child(uiRoot, "UIManage", typeof(UIManage)).GetComponent<UIManage>();
+		UIManage ui = Scenes.Child(uiRoot, "UIManage", typeof(UIManage)).GetComponent<UIManage>();
 		Engine.SetListSize(ui, "m_roleModel", 4);
 		for (int i = 0; i < 4; i++) {
 			// each role: its body mesh (named as PlayerData.nudeModel) and its default outfit "yifu"
-			Child(ui.m_roleModel[i], PlayerData.nudeModel[i], typeof(SkinnedMeshRenderer));
-			Child(ui.m_roleModel[i], "yifu");
+			Scenes.Child(ui.m_roleModel[i], PlayerData.nudeModel[i], typeof(SkinnedMeshRenderer));
+			Scenes.Child(ui.m_roleModel[i], "yifu");
 		}
 
 		// The screens: the script each GameObject field carries, list sizes and inspector links.
@@ -121,7 +121,7 @@ public static class MenuScene
 			Engine.SetListSize(hp, "m_heartIcon", 6);
 			foreach (GameObject icon in hp.m_heartIcon) {
 				UIToggle toggle = Add<UIToggle>(icon);
-				GameObject heart = Child(icon, "heart", typeof(UISprite));
+				GameObject heart = Scenes.Child(icon, "heart", typeof(UISprite));
 				heart.GetComponent<UISprite>().spriteName = "icon_heart";
 				heart.SetActive(false);
 				toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
@@ -163,13 +163,6 @@ public static class MenuScene
 		p.m_costValue = value;
 		Add<UILabel>(p.m_txtCost).text = value.ToString();
 		Add<UILabel>(p.m_txtSuccess).text = "已报名";
-	}
-
-	static GameObject Child(GameObject parent, string name, params Type[] scripts)
-	{
-		GameObject go = Scenes.Root(name, scripts);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static T Add<T>(GameObject go) where T : Component => Program.Has<T>(go) ?? go.AddComponent<T>();

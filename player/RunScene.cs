@@ -12,28 +12,28 @@ public static class RunScene
 
 		// The UI: the play manager with its screens, the dialogs and the floating texts.
 		GameObject ui = Scenes.Root("UI Root");
-		UIPlayManage pm = Child(ui, "UIPlayManage").AddComponent<UIPlayManage>();
+		UIPlayManage pm = Scenes.Child(ui, "UIPlayManage").AddComponent<UIPlayManage>();
 		UIGamePlay play = pm.m_play.AddComponent<UIGamePlay>();
 		foreach (string list in new[] { "m_hp", "m_skill", "m_skillNum" }) Engine.SetListSize(play, list, 3);
 		// A heart shows while its toggle is on (NGUI's active sprite).
 		foreach (GameObject hp in play.m_hp) {
 			UIToggle toggle = hp.AddComponent<UIToggle>();
-			GameObject heart = Child(hp, "heart");
+			GameObject heart = Scenes.Child(hp, "heart");
 			heart.AddComponent<UISprite>().spriteName = "icon_heart";
 			heart.SetActive(false);
 			toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
 		}
 		play.m_waitResume.AddComponent<WaitResume>();
 		play.m_txtFlyCDTime.transform.parent = play.m_flyShield.transform;	// the count-down shows on the gauge's cover
-		UseItemManage use = Child(pm.m_play, "UseItemManage").AddComponent<UseItemManage>();
+		UseItemManage use = Scenes.Child(pm.m_play, "UseItemManage").AddComponent<UseItemManage>();
 		Engine.SetListSize(use, "m_auxList", 4);
 		foreach (GameObject aux in use.m_auxList) aux.AddComponent<Useitem>();
 		Results(pm.m_result.AddComponent<UIResult>());
 		UIRelive relive = pm.m_relive.AddComponent<UIRelive>();
 		Engine.SetListSize(relive, "m_ActorRelayList", 4);
 		foreach (GameObject panel in relive.m_ActorRelayList) panel.AddComponent<ActorRelayPanel>();
-		Child(ui, "UIJumpText").AddComponent<UIJumpText>();
-		Child(ui, "UIMessageBox").AddComponent<UIMessageBox>();
+		Scenes.Child(ui, "UIJumpText").AddComponent<UIJumpText>();
+		Scenes.Child(ui, "UIMessageBox").AddComponent<UIMessageBox>();
 		// Hidden at start: every screen but the play view, and the dialogs.
 		foreach (Component c in new Component[] { play.m_waitResume.transform, pm.m_result.transform, pm.m_relive.transform,
 			pm.m_openTBox, pm.m_LevelupUI, pm.m_diamondShop, pm.m_itemShop, pm.m_itemlvup, pm.m_buyCrazyUI, pm.m_shareUI,
@@ -42,7 +42,7 @@ public static class RunScene
 		// The runner, carried along the road by PlayerForward.
 		PlayerForward forward = Scenes.Root("Player", typeof(PlayerForward)).GetComponent<PlayerForward>();
 		forward.m_floorPrefabs.Add(Resources.Load<GameObject>("Prefabs/Floor"));
-		GameObject runner = Child(forward.gameObject, "runner");
+		GameObject runner = Scenes.Child(forward.gameObject, "runner");
 		runner.tag = "Player";
 		runner.AddComponent<Controller>();
 		runner.AddComponent<AnimationManager>();
@@ -107,12 +107,5 @@ public static class RunScene
 		zone.m_completeConditions = cc;
 		zone.guideName = hint;
 		zone.controlName = control;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 }

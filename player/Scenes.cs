@@ -22,4 +22,12 @@ public static class Scenes
 		foreach (Type t in scripts) go.AddComponent(t);
 		return go;
 	}
+
+	/// A child object carrying the scripts.
+	public static GameObject Child(GameObject parent, string name, params Type[] scripts)
+	{
+		GameObject go = Root(name, scripts);
+		go.transform.parent = parent.transform;
+		return go;
+	}
 }
