@@ -31,35 +31,26 @@ public class Controller : MonoBehaviour {
 
 	public GameObject m_objRoadPoint;
 	public float m_laneWidth = 2f;
-	public float m_laneSpeed = 15f;
-	public float m_jumpSpeed = 10f;
-	public float m_gravity = 30f;
-	public float m_flyHeight = 5f;
-	public float m_flyRiseSpeed = 5f;
 	public float m_magnetRange = 8f;
-	/// <summary>
-	/// Shortest mouse drag, in pixels, that counts as a swipe.
-	/// </summary>
-	public float m_minSwipe = 30f;
+	private float m_laneSpeed = 15f;
+	private float m_jumpSpeed = 10f;
+	private float m_gravity = 30f;
+	private float m_flyHeight = 5f;
+	private float m_flyRiseSpeed = 5f;
+	// Shortest mouse drag, in pixels, that counts as a swipe.
+	private float m_minSwipe = 30f;
 
-	[HideInInspector]
 	public bool isDead;
-	[HideInInspector]
 	public bool isFlying;
-	[HideInInspector]
 	public bool isSlantFly;
-	[HideInInspector]
 	public bool isItemJump;
-	[HideInInspector]
 	public bool isCrazying;
-	[HideInInspector]
 	public bool isRoll;
 	[HideInInspector]
 	public CharacterController characterController;
 	/// <summary>
 	/// Forward speed factor of flight and crazy mode; PlayerForward multiplies the run speed by it.
 	/// </summary>
-	[HideInInspector]
 	public float m_speedRate = 1f;
 
 	private AnimationManager m_anim;
@@ -343,7 +334,7 @@ public class Controller : MonoBehaviour {
 			return;
 		}
 		m_flyTime = time;
-		m_flyRate = speedRate > 0 ? speedRate : 1f;
+		m_flyRate = speedRate;
 		isSlantFly = !isFlying;
 		isItemJump = false;
 		m_vy = 0;
@@ -353,19 +344,19 @@ public class Controller : MonoBehaviour {
 
 	public void Magnet(float time) {
 		m_magnetTime = time;
-		AddUseItem(ItemType.Item_Type_MagnetRange);
+		UseItemManage.instance.AddUseItem(ItemType.Item_Type_MagnetRange);
 		GameAttribute.gameAttribute.AddItemUse(ItemType.Item_Type_Magnet);
 	}
 
 	public void Protect(float time) {
 		m_protectTime = time;
-		AddUseItem(ItemType.Item_Type_Shield);
+		UseItemManage.instance.AddUseItem(ItemType.Item_Type_Shield);
 		GameAttribute.gameAttribute.AddItemUse(ItemType.Item_Type_Shield);
 	}
 
 	public void Multiply(float time) {
 		m_multiplyTime = time;
-		AddUseItem(ItemType.Item_Type_Double);
+		UseItemManage.instance.AddUseItem(ItemType.Item_Type_Double);
 		GameAttribute.gameAttribute.AddItemUse(ItemType.Item_Type_Double);
 	}
 
@@ -374,16 +365,10 @@ public class Controller : MonoBehaviour {
 	/// </summary>
 	public void Crazying(float time, float speedRate) {
 		m_crazyTime = time;
-		m_crazyRate = speedRate > 0 ? speedRate : 1f;
+		m_crazyRate = speedRate;
 		isCrazying = true;
 		m_anim.animationState = m_anim.Crazy;
-		AddUseItem(ItemType.Item_Type_Crazy);
+		UseItemManage.instance.AddUseItem(ItemType.Item_Type_Crazy);
 		GameAttribute.gameAttribute.AddItemUse(ItemType.Item_Type_Crazy);
-	}
-
-	void AddUseItem (ItemType type) {
-		if (UseItemManage.instance) {
-			UseItemManage.instance.AddUseItem(type);
-		}
 	}
 }

@@ -11,32 +11,22 @@ public class GameAttribute : MonoBehaviour {
 
 	public AttributeAdd m_coinAdd = new AttributeAdd();
 	public AttributeAdd m_scoreAdd = new AttributeAdd();
-	[HideInInspector]
 	public float distance;
-	[HideInInspector]
 	public float speed;
-	[HideInInspector]
 	public float life;
-	[HideInInspector]
 	public float m_mp;
-	[HideInInspector]
 	public float m_mpRecover;
 	/// <summary>
 	/// Coins per pickup while double coins runs; set by the HUD before Controller.Multiply.
 	/// </summary>
-	[HideInInspector]
 	public float multiplyValue = 1;
-	[HideInInspector]
 	public int treasureNum;
 	/// <summary>
 	/// Set by the revive screen once another actor (or the same one) is paid for; Controller then
 	/// brings the runner back.
 	/// </summary>
-	[HideInInspector]
 	public bool isRelive;
-	[HideInInspector]
 	public bool isNewGuideLines;
-	[HideInInspector]
 	public bool pause;
 	/// <summary>
 	/// Spawn point of the guide run: a death there puts the runner back instead of ending the run.

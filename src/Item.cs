@@ -17,7 +17,7 @@ public class Item : MonoBehaviour {
 
 	void Update () {
 		Controller runner = Controller.instace;
-		if (runner == null || runner.isDead) {
+		if (runner.isDead) {
 			return;
 		}
 		Vector3 pos = transform.position;
@@ -35,7 +35,7 @@ public class Item : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider other) {
-		if (other.CompareTag("Player") && Controller.instace != null && !Controller.instace.isDead) {
+		if (other.CompareTag("Player") && !Controller.instace.isDead) {
 			Collect(Controller.instace);
 		}
 	}
@@ -45,12 +45,8 @@ public class Item : MonoBehaviour {
 		if (typeItem == TypeItem.Coin) {
 			float coins = runner.IsMultiply() ? ga.multiplyValue : 1f;
 			ga.m_coinAdd.m_base += coins;
-			if (UIGamePlay.instance) {
-				UIGamePlay.instance.PlayCoinAddEffect();
-			}
-			if (UIJumpText.instance) {
-				UIJumpText.instance.ShowJumpCoin((int)coins);
-			}
+			UIGamePlay.instance.PlayCoinAddEffect();
+			UIJumpText.instance.ShowJumpCoin((int)coins);
 		} else {
 			ga.treasureNum++;
 		}

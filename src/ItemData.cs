@@ -18,12 +18,12 @@ public class ItemData
 		"TreasureBox", "Distance", "GiftPackage", "Cards", "Stuff", "Clothes", "Ornament", "Hat"
 	};
 	/// <summary>
-	/// Position is the PropertyType value; an empty or unknown cell gives -1, no property.
+	/// Position is the PropertyType value; an empty cell gives -1, no property.
 	/// </summary>
-	public static string[] strProperty = new string[] {
+	private static string[] strProperty = new string[] {
 		"ScorePer", "CoinPer", "MagnetTime", "BootTime", "CrazyTime", "FlyTime", "DoubleTime"
 	};
-	public static string[] strCostType = new string[] { "Coin", "Diamond", "RMB" };
+	private static string[] strCostType = new string[] { "Coin", "Diamond", "RMB" };
 	/// <summary>
 	/// Localization keys of the bonus lines, formatted with the property value; indexed by
 	/// PropertyType.
@@ -58,7 +58,6 @@ public class ItemData
 			info.m_icon = csv.GetDataByRowAndKey(i, "Icon");
 			info.m_icon1 = csv.GetDataByRowAndKey(i, "Icon1");
 			info.m_level = csv.GetIntByRowAndKey(i, "Level");
-			info.m_gold = csv.GetIntByRowAndKey(i, "Gold");
 			info.m_tip = csv.GetDataByRowAndKey(i, "Tip");
 			info.m_propery1 = (PropertyType)StringToEnum.Convert(csv.GetDataByRowAndKey(i, "Property1"), strProperty);
 			info.m_propery2 = (PropertyType)StringToEnum.Convert(csv.GetDataByRowAndKey(i, "Property2"), strProperty);
@@ -67,14 +66,11 @@ public class ItemData
 			info.m_properyValue2 = csv.GetFloatByRowAndKey(i, "Value2");
 			info.m_properyValue3 = csv.GetFloatByRowAndKey(i, "Value3");
 			info.m_isSell = csv.GetBoolByRowAndKey(i, "Sell");
-			info.m_isLvUp = csv.GetBoolByRowAndKey(i, "LvUp");
 			info.m_buyType = (CostType)StringToEnum.Convert(csv.GetDataByRowAndKey(i, "BuyType"), strCostType);
 			info.m_buyCost = csv.GetIntByRowAndKey(i, "BuyCost");
-			info.m_sellNum = csv.GetIntByRowAndKey(i, "SellNum");
 			info.m_lvType = (CostType)StringToEnum.Convert(csv.GetDataByRowAndKey(i, "LvType"), strCostType);
 			info.m_lvCost = csv.GetIntByRowAndKey(i, "LvCost");
 			info.m_fullCost = csv.GetIntByRowAndKey(i, "FullCost");
-			info.m_getMoney = csv.GetIntByRowAndKey(i, "Money");
 			string drop = csv.GetDataByRowAndKey(i, "Drop");
 			string[] drops = drop.Length > 0 ? drop.Split(';') : new string[0];
 			info.m_dropItem = new int[drops.Length];

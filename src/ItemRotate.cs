@@ -4,7 +4,7 @@
 using UnityEngine;
 
 public class ItemRotate : MonoBehaviour {
-	public float m_speed = 180f;
+	private float m_speed = 180f;
 	private float m_angle;
 
 	void Update () {

@@ -16,7 +16,6 @@ public class LuckItemData
 		for (int i = 1; i < csv.Rows(); i++)
 		{
 			LuckItemInfo info = new LuckItemInfo();
-			info.m_id = csv.GetIntByRowAndKey(i, "ID");
 			info.itemID = csv.GetIntByRowAndKey(i, "ItemID");
 			info.itemNum = csv.GetIntByRowAndKey(i, "Num");
 			info.itemIcon = csv.GetDataByRowAndKey(i, "Icon");

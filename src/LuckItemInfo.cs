@@ -3,7 +3,6 @@
 /// </summary>
 public class LuckItemInfo
 {
-	public int m_id;
 	public int itemID;
 	public int itemNum;
 	public string itemIcon;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 public class MergeItemData
 {
-	public static List<MergeInfo> mergeInfo = new List<MergeInfo>();
+	private static List<MergeInfo> mergeInfo = new List<MergeInfo>();
 
 	public static void Init()
 	{

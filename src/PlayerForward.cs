@@ -11,15 +11,11 @@ public class PlayerForward : MonoBehaviour {
 	public static PlayerForward instance = null;
 
 	public List<GameObject> m_floorPrefabs = new List<GameObject>();
-	/// <summary>
-	/// How far ahead of the runner the road is kept built.
-	/// </summary>
-	public float m_viewDistance = 60f;
-	public float m_coinSpace = 3f;
-	/// <summary>
-	/// Length of a floor whose path has no length and whose floorSize is not set.
-	/// </summary>
-	public float m_floorLength = 30f;
+	// How far ahead of the runner the road is kept built.
+	private float m_viewDistance = 60f;
+	private float m_coinSpace = 3f;
+	// Length of a floor whose path has no length and whose floorSize is not set.
+	private float m_floorLength = 30f;
 
 	private bool m_isMove = true;
 	private List<Floor> m_floors = new List<Floor>();
@@ -30,9 +26,7 @@ public class PlayerForward : MonoBehaviour {
 	}
 
 	void Start () {
-		if (m_floorPrefabs.Count > 0) {
-			FloorCache.instance.Initialize(1);
-		}
+		FloorCache.instance.Initialize(1);
 		m_roadEnd = transform.position.z;
 	}
 
@@ -67,9 +61,6 @@ public class PlayerForward : MonoBehaviour {
 	/// reaches m_viewDistance ahead.
 	/// </summary>
 	void BuildRoad () {
-		if (m_floorPrefabs.Count == 0) {
-			return;
-		}
 		float z = transform.position.z;
 		while (m_floors.Count > 0 && m_floors[0].GetEndPoint().z < z - 10f) {
 			FloorCache.instance.RecycleFloor(m_floors[0]);
@@ -105,20 +96,11 @@ public class PlayerForward : MonoBehaviour {
 			GameObject coin = ItemCache.instance.CreateItem(Item.TypeItem.Coin);
 			coin.transform.position = new Vector3(x, y, z);
 		}
-		// One floor in ten carries a treasure box in another lane, when the cache has its prefab.
-		if (HasPrefab(Item.TypeItem.Treasure) && Random.Range(0, 10) == 0) {
+		// One floor in ten carries a treasure box in another lane.
+		if (Random.Range(0, 10) == 0) {
 			GameObject box = ItemCache.instance.CreateItem(Item.TypeItem.Treasure);
 			float boxX = x + Controller.instace.m_laneWidth * (x > transform.position.x ? -1 : 1);
 			box.transform.position = new Vector3(boxX, y, start + length / 2);
 		}
-	}
-
-	bool HasPrefab (Item.TypeItem type) {
-		foreach (GameObject prefab in ItemCache.instance.m_ltPrefabs) {
-			if (prefab.GetComponent<Item>().typeItem == type) {
-				return true;
-			}
-		}
-		return false;
 	}
 }

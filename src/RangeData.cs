@@ -7,11 +7,8 @@ using System.Collections.Generic;
 
 public class RangeData
 {
-	public static List<RangeInfo> rangeInfo = new List<RangeInfo>();
+	private static List<RangeInfo> rangeInfo = new List<RangeInfo>();
 
-	/// <summary>
-	/// Must run after ItemData.Init, because each row's item type comes from the item table.
-	/// </summary>
 	public static void Init()
 	{
 		CSVHelper csv = new CSVHelper();
@@ -19,12 +16,9 @@ public class RangeData
 		for (int i = 1; i < csv.Rows(); i++)
 		{
 			RangeInfo info = new RangeInfo();
-			info.m_id = csv.GetIntByRowAndKey(i, "ID");
 			info.m_range = csv.GetIntByRowAndKey(i, "Range");
 			info.m_itemid = csv.GetIntByRowAndKey(i, "ItemID");
 			info.m_num = csv.GetIntByRowAndKey(i, "Num");
-			ItemInfo item = ItemData.GetItemInfoByID(info.m_itemid);
-			info.m_itemtype = item != null ? item.m_type : ItemType.Item_Type_None;
 			rangeInfo.Add(info);
 		}
 	}

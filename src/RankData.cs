@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 
 /// <summary>
-/// Leaderboard rows as ranking.php sends them: objects with "name" and "socre", in place order,
-/// either as a top-level array or as the first array inside a top-level object.
+/// Leaderboard rows as ranking.php sends them: {"rank":[{"name":..,"socre":..},..]}, in place order.
 /// </summary>
 public class RankData
 {
@@ -22,26 +21,11 @@ public class RankData
 		PeopleList list = new PeopleList();
 		using (JsonDocument doc = JsonDocument.Parse(json))
 		{
-			JsonElement rows = doc.RootElement;
-			if (rows.ValueKind == JsonValueKind.Object)
-			{
-				foreach (JsonProperty p in rows.EnumerateObject())
-				{
-					if (p.Value.ValueKind == JsonValueKind.Array)
-					{
-						rows = p.Value;
-						break;
-					}
-				}
-			}
-			if (rows.ValueKind != JsonValueKind.Array)
-				return list;
-			foreach (JsonElement e in rows.EnumerateArray())
+			foreach (JsonElement e in doc.RootElement.GetProperty("rank").EnumerateArray())
 			{
 				People peo = new People();
 				peo.name = e.GetProperty("name").GetString();
-				JsonElement score = e.GetProperty("socre");
-				peo.socre = score.ValueKind == JsonValueKind.Number ? score.GetInt32() : int.Parse(score.GetString());
+				peo.socre = e.GetProperty("socre").GetInt32();
 				list.Add(peo);
 			}
 		}

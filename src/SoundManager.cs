@@ -17,12 +17,7 @@ public class SoundManager : MonoBehaviour {
 		if (!PlayerData.audio_on) {
 			return;
 		}
-		AudioClip clip = Resources.Load("Sounds/" + name) as AudioClip;
-		if (clip == null) {
-			Debug.LogWarning("no sound: " + name);
-			return;
-		}
-		m_audioSource.clip = clip;
+		m_audioSource.clip = Resources.Load("Sounds/" + name) as AudioClip;
 		m_audioSource.volume = PlayerData.audio_volumn;
 		m_audioSource.Play();
 	}
