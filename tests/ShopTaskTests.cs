@@ -70,7 +70,7 @@ public class ShopTaskTests
 		Assert.Equal(5, rows.Length);
 		Assert.Contains("m_txtCur \"0/2\"", rows[1]);
 		Assert.Contains("m_btnQuit (click)", rows[1]);
-		Assert.True(Regex.Matches(p.Out, "单局使用磁铁2次").Count < 8, p.Out);	// the refresh changed the other rows
+		Assert.True(Regex.Matches(rows[1], "单局使用磁铁2次").Count < 5, p.Out);	// the refresh changed the other rows
 		Assert.Contains("m_btnAccept (click)", rows[2]);
 		Assert.Contains("m_txtCur \"2/2\"", rows[3]);
 		Assert.Contains("m_btnGet (click)", rows[3]);

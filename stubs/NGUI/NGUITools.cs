@@ -16,7 +16,7 @@ public static class NGUITools {
 		return go;
 	}
 
-	// A new child "Sprite" of go with a 100x100 sprite drawn above the widgets already under go.
+	// A new child "Sprite" of go with a 100x100 sprite (no atlas data here) drawn above the widgets already under go.
 	public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName) {
 		GameObject child = new GameObject("Sprite");
 		child.layer = go.layer;
@@ -28,7 +28,6 @@ public static class NGUITools {
 		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true)) depth = Mathf.Max(depth, w.depth);
 		UISprite sprite = child.AddComponent<UISprite>();
 		sprite.depth = depth + 1;
-		sprite.atlas = atlas;
 		sprite.spriteName = spriteName;
 		return sprite;
 	}

@@ -1,14 +1,10 @@
-// Stand-in for NGUI's UITweener: a tween advanced each frame (by unscaled time unless told otherwise), applied through Sample.
+// Stand-in for NGUI's UITweener: a tween played once, advanced each frame by unscaled time, applied through Sample.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public float delay;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool mStarted;
@@ -19,17 +15,11 @@ public abstract class UITweener : MonoBehaviour {
 	float amountPerDelta { get { return duration > 0f ? mDirection / duration : mDirection * 1000f; } }
 
 	void Update() {
-		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		float dt = Time.unscaledDeltaTime;
 		if (!mStarted) { mStarted = true; mWait = delay; }
 		if (mWait > 0f) { mWait -= dt; return; }
 		mFactor += amountPerDelta * dt;
-		if (style == Style.Loop) {
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		} else if (style == Style.PingPong) {
-			if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mDirection = -mDirection; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mDirection = -mDirection; }
-		}
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f)) {
+		if (duration == 0f || mFactor > 1f || mFactor < 0f) {
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor);
 			enabled = false;
@@ -81,7 +71,6 @@ public abstract class UITweener : MonoBehaviour {
 		comp.mFactor = 0f;
 		comp.mDirection = 1f;
 		comp.duration = duration;
-		comp.style = Style.Once;
 		comp.enabled = true;
 		return comp;
 	}

@@ -40,7 +40,6 @@ public class UISprite : UIWidget {
 	float mFill = 1f;
 	public string spriteName;
 
-	public UIAtlas atlas { get; set; }
 	public float fillAmount { get { return mFill; } set { mFill = Mathf.Clamp01(value); } }
 }
 

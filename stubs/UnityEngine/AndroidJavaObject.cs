@@ -32,11 +32,9 @@ namespace UnityEngine {
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName) {
-			const BindingFlags flags = BindingFlags.Public | BindingFlags.Static;
-			FieldInfo field = type.GetField(fieldName, flags);
-			PropertyInfo property = field == null ? type.GetProperty(fieldName, flags) : null;
-			if (field == null && property == null) throw new Exception("java.lang.NoSuchFieldError: " + type.FullName + "." + fieldName);
-			return Wrap<FieldType>(field != null ? field.GetValue(null) : property.GetValue(null));
+			FieldInfo field = type.GetField(fieldName, BindingFlags.Public | BindingFlags.Static);
+			if (field == null) throw new Exception("java.lang.NoSuchFieldError: " + type.FullName + "." + fieldName);
+			return Wrap<FieldType>(field.GetValue(null));
 		}
 
 		public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }

@@ -3,7 +3,7 @@ using System;
 using System.IO;
 
 namespace UnityEngine {
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
 	public static class Application {
 		public static void LoadLevel(string name) { if (Engine.CheckScene(name)) Engine.pendingLoad = name; }
@@ -13,17 +13,14 @@ namespace UnityEngine {
 			return Engine.pendingOp = new AsyncOperation();
 		}
 		public static string loadedLevelName => Engine.loadedScene;
-		public static bool isPlaying => true;
 		public static void Quit() { Engine.quitRequested = true; }
 		public static NetworkReachability internetReachability =>
 			Engine.offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
-		public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(Engine.prefsPath));
-		// No renderer: the screenshot file holds a 1x1 image.
+		// No renderer: the screenshot file (beside the prefs file) holds a 1x1 image.
 		public static void CaptureScreenshot(string filename) {
-			File.WriteAllBytes(Path.Combine(persistentDataPath, filename), Convert.FromBase64String(
+			File.WriteAllBytes(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Engine.prefsPath)), filename), Convert.FromBase64String(
 				"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
 		}
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 	}
 }

@@ -1,9 +1,7 @@
-// Stand-in for UnityEngine.Camera: no rendering; projects points with the camera's transform (perspective or orthographic) onto the Screen.
+// Stand-in for UnityEngine.Camera: no rendering; projects points with the camera's transform onto the Screen.
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60;
-		public bool orthographic;
-		public float orthographicSize = 5;
 		public int cullingMask = -1;
 
 		// The enabled cameras of active objects.
@@ -20,13 +18,13 @@ namespace UnityEngine {
 		// x, y in pixels from the bottom left; z the distance in front of the camera.
 		public Vector3 WorldToScreenPoint(Vector3 position) {
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float h = orthographic ? orthographicSize : p.z * HalfTan();
+			float h = p.z * HalfTan();
 			float w = h * Screen.width / Screen.height;
 			return new Vector3((p.x / w + 1) * 0.5f * Screen.width, (p.y / h + 1) * 0.5f * Screen.height, p.z);
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position) {
-			float h = orthographic ? orthographicSize : position.z * HalfTan();
+			float h = position.z * HalfTan();
 			float w = h * Screen.width / Screen.height;
 			Vector3 p = new Vector3((position.x / Screen.width * 2 - 1) * w, (position.y / Screen.height * 2 - 1) * h, position.z);
 			return transform.position + transform.rotation * p;

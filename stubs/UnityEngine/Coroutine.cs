@@ -29,7 +29,5 @@ namespace UnityEngine {
 	// Scene loads: done when the scene has been built.
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine {
 	public static class Engine {
-		internal class Invocation { public MonoBehaviour mb; public string name; public float at, repeat; }
+		internal class Invocation { public MonoBehaviour mb; public string name; public float at; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -22,7 +22,7 @@ namespace UnityEngine {
 		internal static AsyncOperation pendingOp;
 		static string prefs;
 
-		public static float frameTime { get; set; } = 1f / 30f;
+		const float frameTime = 1f / 30f;
 		public static bool quitRequested { get; internal set; }
 		public static bool offline { get; set; }
 		public static string prefsPath {
@@ -42,7 +42,7 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			Time.frameCount++;
-			Time.udt = frameTime; Time.ut += frameTime;
+			Time.udt = frameTime;
 			Time.dt = frameTime * Time.timeScale; Time.t += Time.dt;
 			Input.Advance();
 			StartPending();
@@ -58,7 +58,7 @@ namespace UnityEngine {
 			Pass("Update");
 			foreach (var inv in invokes.ToArray()) {
 				if (!invokes.Contains(inv) || Time.t < inv.at) continue;
-				if (inv.repeat > 0f) inv.at += inv.repeat; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (inv.mb) CallNamed(inv.mb, inv.name);
 			}
 			foreach (var co in routines.ToArray())
@@ -77,19 +77,11 @@ namespace UnityEngine {
 			if (pendingLoad != null) { string s = pendingLoad; pendingLoad = null; DoLoad(s); }
 		}
 
-		public static void ApplicationPause(bool paused) {
-			foreach (var mb in behaviours.ToArray())
-				if (!mb.destroyed && mb.go.Live) {
-					var m = FindMethod(mb.GetType(), "OnApplicationPause", 1, paused);
-					if (m != null) Call(mb, m, new object[] { paused });
-				}
-		}
-
 		public static void Reset() {
 			foreach (var g in objects.ToArray()) if (g.tr.parentT == null) DestroyNow(g);
 			objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); touching.Clear(); destroys.Clear(); scenes.Clear();
 			built = null; pendingLoad = null; pendingOp = null; loadedScene = ""; quitRequested = false;
-			Time.Reset(); Input.Reset(); Resources.cache.Clear(); PlayerPrefs.Unload(); Debug.errorCount = 0;
+			Time.Reset(); Input.Reset(); Resources.cache.Clear(); PlayerPrefs.Unload();
 		}
 
 		// Scene data: make an array/List field hold n elements, missing ones being placeholders.
@@ -210,7 +202,7 @@ namespace UnityEngine {
 			foreach (var g in list) g.inBuild = false;
 			foreach (var g in list)
 				foreach (var c in g.comps.ToArray()) if (c is MonoBehaviour mb) Wake(mb);
-			if (op != null) { op.progress = 1f; op.isDone = true; }
+			if (op != null) op.isDone = true;
 		}
 
 		// ---- messages ----
@@ -273,12 +265,12 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float delay, float repeat) {
+		internal static void AddInvoke(MonoBehaviour mb, string name, float delay) {
 			if (FindMethod(mb.GetType(), name, 0, null) == null) {
 				Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called.");
 				return;
 			}
-			invokes.Add(new Invocation { mb = mb, name = name, at = Time.t + delay, repeat = repeat });
+			invokes.Add(new Invocation { mb = mb, name = name, at = Time.t + delay });
 		}
 
 		// ---- trigger contacts ----
@@ -353,13 +345,7 @@ namespace UnityEngine {
 		// ---- Instantiate ----
 		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
 			if (!original) { Debug.LogError("The Object you want to instantiate is null."); return null; }
-			GameObject src = original as GameObject ?? (original as Component)?.go;
-			if (src == null) {
-				var copy = (Object)CopyObject(original, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
-				copy.instanceId = new Object().instanceId;
-				copy.objName = original.objName + "(Clone)";
-				return copy;
-			}
+			var src = (GameObject)original;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
 			var root = CloneTree(src, null, map, pairs);
@@ -368,7 +354,7 @@ namespace UnityEngine {
 			if (pos.HasValue) root.tr.position = pos.Value;
 			if (rot.HasValue) root.tr.rotation = rot.Value;
 			if (root.Live) Activated(root);
-			return original is GameObject ? root : (Object)map[original];
+			return root;
 		}
 
 		static GameObject CloneTree(GameObject s, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs) {
@@ -445,7 +431,7 @@ namespace UnityEngine {
 			return null;
 		}
 		static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false)
-			&& (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(HideInInspector), true)
+			&& f.IsPublic && !f.IsDefined(typeof(HideInInspector), true)
 			&& !typeof(Delegate).IsAssignableFrom(f.FieldType);
 
 		static void Fill(Component c) {
@@ -490,7 +476,7 @@ namespace UnityEngine {
 			return AddComponent(g, t, true);
 		}
 
-		// ---- types by name (prefab files, GetComponent(string)) ----
+		// ---- types by name (prefab files) ----
 		static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 		static bool triedGame;
 		internal static Type FindType(string name) {

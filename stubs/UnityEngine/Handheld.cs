@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Handheld and AndroidActivityIndicatorStyle: device UI settings, logged.
 namespace UnityEngine {
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { DontShow = -1 }
 
 	public static class Handheld {
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) {

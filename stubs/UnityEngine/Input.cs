@@ -3,11 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum KeyCode {
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
-		Mouse0 = 323, Mouse1, Mouse2
+		Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
 	}
 
 	public static class Input {
@@ -20,16 +16,13 @@ namespace UnityEngine {
 		public static void Press(KeyCode k) { queued.Add(k); }
 		public static void SetMouse(Vector3 pos, bool pressed) { mouseWantPos = pos; mouseWant = pressed; }
 
-		public static bool GetKey(KeyCode k) => held.Contains(k) || k == KeyCode.Mouse0 && mouseHeld;
-		public static bool GetKeyDown(KeyCode k) => down.Contains(k) || k == KeyCode.Mouse0 && mouseDown;
-		public static bool GetKeyUp(KeyCode k) => up.Contains(k) || k == KeyCode.Mouse0 && mouseUp;
-		public static bool anyKey => held.Count > 0 || mouseHeld;
+		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
+		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
 		public static bool anyKeyDown => down.Count > 0 || mouseDown;
 		public static Vector3 mousePosition => mousePos;
 		public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-		public static int touchCount => 0;
 
 		// Called at the start of each frame.
 		internal static void Advance() {

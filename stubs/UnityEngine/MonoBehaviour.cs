@@ -17,17 +17,7 @@ namespace UnityEngine {
 			return e == null ? null : Engine.StartRoutine(this, e, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopRoutines(this, co => co.method == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, co => co.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopRoutines(this, co => co == routine); }
-		public void StopAllCoroutines() { Engine.StopRoutines(this, co => true); }
 
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.mb == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName); }
-		public bool IsInvoking() => Engine.invokes.Exists(i => i.mb == this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.mb == this && i.name == methodName);
-
-		public static void print(object message) { Debug.Log(message); }
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 	}
 }

@@ -1,10 +1,7 @@
-// Stand-in for UnityEngine.ParticleSystem: play state only (looping, as Unity's default); no particles.
+// Stand-in for UnityEngine.ParticleSystem: there are no particles, so Play has nothing to emit.
 namespace UnityEngine {
 	public class ParticleSystem : Component {
-		bool playing;
-
-		public bool isPlaying { get { return playing && gameObject.activeInHierarchy; } }
-
-		public void Play() { playing = true; }
+		public void Play() {
+		}
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine {
 		readonly byte[] data;
 		internal TextAsset(string name, byte[] data) { objName = name; this.data = data; }
 		public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-		public byte[] bytes => data;
 		public override string ToString() => text;
 	}
 
@@ -37,10 +36,6 @@ namespace UnityEngine {
 			return o;
 		}
 		public static T Load<T>(string path) where T : Object => Load(path) as T;
-		public static Object Load(string path, Type systemTypeInstance) {
-			var o = Load(path);
-			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
-		}
 
 		// resourcesRoot/<path>.<ext>, matching names case-insensitively as Unity does.
 		static string FindFile(string path) {

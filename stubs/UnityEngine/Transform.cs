@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable {
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -15,7 +13,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get => lp; set => lp = value; }
 		public Quaternion localRotation { get => lr; set => lr = value; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Vector3 position {
 			get => parentT == null ? lp : parentT.TransformPoint(lp);
 			set => lp = parentT == null ? value : parentT.InverseTransformPoint(value);
@@ -24,40 +21,21 @@ namespace UnityEngine {
 			get => parentT == null ? lr : parentT.rotation * lr;
 			set => lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p) => Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 InverseTransformDirection(float x, float y, float z) => InverseTransformDirection(new Vector3(x, y, z));
+		public Vector3 InverseTransformDirection(float x, float y, float z) => Quaternion.Inverse(rotation) * new Vector3(x, y, z);
 		static Vector3 Div(Vector3 a, Vector3 s) => new Vector3(s.x != 0 ? a.x / s.x : 0, s.y != 0 ? a.y / s.y : 0, s.z != 0 ? a.z / s.z : 0);
 
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate(Vector3 eulers, Space relativeTo) {
-			var q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Translate(Vector3 t) { position += rotation * t; }
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
-		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-		public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
 		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if (p != null && p.destroyed) p = null;
 			if (p == parentT) return;
@@ -76,18 +54,8 @@ namespace UnityEngine {
 		}
 		public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
 
-		// Child by name, or by path "a/b/c".
-		public Transform Find(string n) {
-			Transform t = this;
-			foreach (var part in n.Split('/')) {
-				Transform hit = null;
-				foreach (var c in t.children) if (c.go.name == part) { hit = c; break; }
-				if (hit == null) return null;
-				t = hit;
-			}
-			return t;
-		}
-		public Transform FindChild(string n) => Find(n);
+		// Child by name.
+		public Transform Find(string n) => children.Find(c => c.go.name == n);
 		internal void CopyLocal(Transform o) { lp = o.lp; lr = o.lr; ls = o.ls; }
 	}
 }

@@ -39,8 +39,6 @@ namespace UnityEngine {
 			done = true;
 		}
 
-		public bool isDone { get { return done; } }
-
 		// null when the request succeeded.
 		public string error { get { return done ? failure : null; } }
 
