@@ -14,12 +14,11 @@ public static class MenuScene
 		voices.sound_list = new List<ActorSound.ActorVoice>();
 		for (int i = 0; i < 4; i++)
 			voices.sound_list.Add(new ActorSound.ActorVoice { audioClip = new List<AudioClip> { new AudioClip { name = "voice" + i } } });
-		Scenes.Root("NetworkManger", typeof(NetworkManger));
 		Scenes.Root("Recharge", typeof(Recharge));
 		GameObject uiRoot = Scenes.Root("UI Root");
 		GameObject camera = Scenes.Child(uiRoot, "Camera");
 		Scenes.Root("UIMessageBox", typeof(UIMessageBox)).GetComponent<UIMessageBox>().m_camera = camera;
-		Scenes.Root("UIJumpText", typeof(UIJumpText));
+		Scenes.Child(uiRoot, "UIJumpText", typeof(UIJumpText));	// under the UI root: it lasts as long as the scene
 		UIManage ui = Scenes.Child(uiRoot, "UIManage", typeof(UIManage)).GetComponent<UIManage>();
 		Engine.SetListSize(ui, "m_roleModel", 4);
 		for (int i = 0; i < 4; i++) {

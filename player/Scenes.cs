@@ -9,6 +9,7 @@ public static class Scenes
 		Engine.RegisterScene("Splash", () => {
 			Root("GameStart", typeof(GameStart));
 			Root("SplashEnd", typeof(SplashEnd));
+			Root("NetworkManger", typeof(NetworkManger));	// kept across scenes, so made once
 		});
 		Engine.RegisterScene("loading", () => Root("loading", typeof(loading)));
 		Engine.RegisterScene("UIPlayerSelect", MenuScene.Build);

@@ -76,7 +76,7 @@ public class ActorTests
 		// Three of material 205 merge into the second cloth; the first cloth (10000 coins) is tried on, bought (and
 		// so worn), taken off and worn again; a hat tried on unowned is offered at the start for diamonds.
 		Play p = Play.Run(Select + ";click m_btnDress;wait 0.5;show " + Grid + ";click " + First + ";click m_buyEquip;click " + First +
-			";show " + Grid + ";click " + First + ";show " + Grid + ";show UIJumpText;click m_btnHat;show " + Grid + ";click " + First +
+			";show " + Grid + ";click " + First + ";show " + Grid + ";show UI Root/UIJumpText;click m_btnHat;show " + Grid + ";click " + First +
 			";click m_btnDefine;wait 0.5;click m_btnGameStart;show UI Root/UIManage/m_buyTryOnEquipUI;click m_BtnBuy;wait 0.5;show",
 			Saves(20000, 80, null, 205, 3));
 		Assert.Equal(new[] { "1", "1", "1", "0", "1" }, Shown(p.Out, "EquipPanel(Clone)/m_num").Select(n => n.Substring(9, 1)));

@@ -32,10 +32,10 @@ public class MenuOffersTests
 	[Fact]
 	public void J3_DailyGiftIsClaimedSavedAndTheNextDayGoesOn()
 	{
-		Play p = Play.Run("wait 5;click m_btnGet;wait 0.1;show UIJumpText");
+		Play p = Play.Run("wait 5;click m_btnGet;wait 0.1;show UI Root/UIJumpText");
 		Assert.Contains("JumpText(Clone) \"获得500金币\"", p.Out);
 		With(p.Prefs, () => PlayerData.m_loginGiftTime = "");	// a day later
-		Play next = Play.Run("wait 5;show " + UI + "m_loginGift;show " + UI + "m_txtCoins;click m_btnGet;wait 0.1;show UIJumpText", p.Prefs);
+		Play next = Play.Run("wait 5;show " + UI + "m_loginGift;show " + UI + "m_txtCoins;click m_btnGet;wait 0.1;show UI Root/UIJumpText", p.Prefs);
 		Assert.Contains("m_daygift0 [bg_pay_blue]", next.Out);
 		Assert.Contains("m_daygift1 [bg_pay_yellow]", next.Out);
 		Assert.Contains("m_txtCoins \"1500\"", next.Out);
@@ -71,7 +71,7 @@ public class MenuOffersTests
 	{
 		const string L = UI + "m_luckGame/";
 		Play p = Play.Run("wait 5;click btn_luck;show " + L + "m_txtCost;click " + L + "m_btnRoll;show UI Root/Camera;click m_btnDefine;show "
-			+ UI + "m_txtCoins;click " + L + "m_btnRoll;show " + UI + "m_txtCoins" + string.Concat(Enumerable.Repeat(";wait 0.5;show UIJumpText", 40)),
+			+ UI + "m_txtCoins;click " + L + "m_btnRoll;show " + UI + "m_txtCoins" + string.Concat(Enumerable.Repeat(";wait 0.5;show UI Root/UIJumpText", 40)),
 			Saves(999, 20));
 		Assert.Contains("m_txtCost \"1000\"", p.Out);
 		Assert.Contains("m_txtContent \"用20钻石兑换6000金币？\"", p.Out);

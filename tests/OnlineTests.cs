@@ -38,8 +38,8 @@ public class OnlineTests : IDisposable
 	{
 		Play p = Run("wait 5;click btn_gift;type m_input WELCOME100;click " + CodeOk + ";show;click " + Ok +
 			";click btn_gift;type m_input GIFTBOX54;click " + CodeOk + ";show;click " + Ok +
-			";click btn_gift;type m_input WELCOME100;click " + CodeOk + ";show UIJumpText;wait 3" +
-			";click btn_gift;type m_input NOSUCHCODE;click " + CodeOk + ";show UIJumpText");
+			";click btn_gift;type m_input WELCOME100;click " + CodeOk + ";show UI Root/UIJumpText;wait 3" +
+			";click btn_gift;type m_input NOSUCHCODE;click " + CodeOk + ";show UI Root/UIJumpText");
 		Assert.Equal(new[] { "获得：钻石x20,金币x500", "获得：钻石x100,金币x20000,飞行x5,护盾x5,双倍金币x5,磁铁x5" },
 			Texts(p.Out, "/m_txtContent"));
 		Assert.Equal(new[] { "1500", "21500" }, Texts(p.Out, "m_txtCoins"));
