@@ -16,18 +16,12 @@ public class ActorTests
 			.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
 
 	/// An install's saves (a new one unless given): money and materials set through the game's own saves.
-	static string Saves(int coins, int diamonds, string file = null, params int[] stuff)
-	{
-		file ??= Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
-		Engine.prefsPath = file;
+	static string Saves(int coins, int diamonds, string file = null, params int[] stuff) => Play.Saves(() => {
 		PlayerData.coins = coins;
 		PlayerData.diamond = diamonds;
 		PlayerData.m_packSaveInfo = new PackageSaveInfo();
 		for (int i = 0; i < stuff.Length; i += 2) PlayerData.SetPackItem(ItemType.Item_Type_Stuff, stuff[i], stuff[i + 1]);
-		PlayerPrefs.Save();
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "prefs-unused");
-		return file;
-	}
+	}, file);
 
 	[Fact]
 	public void J11_BrowseActorsBuyThemAndShareWhenAllFourAreOwned()

@@ -11,36 +11,25 @@ public class MenuOffersTests
 {
 	const string UI = "UI Root/UIManage/";
 
-	/// Reads or writes an install's saves through the game's own save properties.
-	static T With<T>(string prefs, Func<T> f)
-	{
-		Engine.prefsPath = prefs;
-		try { return f(); } finally { Engine.prefsPath = Path.Combine(Path.GetTempPath(), "prefs-unused"); }
-	}
-
 	/// An install whose login gift was already seen today, with the given coins and diamonds.
-	static string Saves(int coins, int diamonds) => With(Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N")), () => {
+	static string Saves(int coins, int diamonds) => Play.Saves(() => {
 		PlayerData.coins = coins;
 		PlayerData.diamond = diamonds;
 		PlayerData.m_loginGiftTime = DateTime.Today.ToString();
-		return Engine.prefsPath;
 	});
-
-	static string[] Texts(string output, string path) =>
-		Regex.Matches(output, Regex.Escape(path) + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
 
 	[Fact]
 	public void J3_DailyGiftIsClaimedSavedAndTheNextDayGoesOn()
 	{
 		Play p = Play.Run("wait 5;click m_btnGet;wait 0.1;show UI Root/UIJumpText");
 		Assert.Contains("JumpText(Clone) \"获得500金币\"", p.Out);
-		With(p.Prefs, () => PlayerData.m_loginGiftTime = "");	// a day later
+		Play.With(p.Prefs, () => PlayerData.m_loginGiftTime = "");	// a day later
 		Play next = Play.Run("wait 5;show " + UI + "m_loginGift;show " + UI + "m_txtCoins;click m_btnGet;wait 0.1;show UI Root/UIJumpText", p.Prefs);
 		Assert.Contains("m_daygift0 [bg_pay_blue]", next.Out);
 		Assert.Contains("m_daygift1 [bg_pay_yellow]", next.Out);
 		Assert.Contains("m_txtCoins \"1500\"", next.Out);
 		Assert.Contains("JumpText(Clone) \"获得2磁铁\"", next.Out);
-		Assert.Equal(2, With(p.Prefs, () => PlayerData.m_giftday));
+		Assert.Equal(2, Play.With(p.Prefs, () => PlayerData.m_giftday));
 	}
 
 	[Fact]
@@ -50,7 +39,7 @@ public class MenuOffersTests
 		Play again = Play.Run("wait 5;click btn_settings;show " + UI + "m_setting", p.Prefs);
 		Assert.Contains("m_setting/m_txtMusicOff \"音乐：关\"", again.Out);
 		Assert.Contains("m_setting/m_txtAudioOn \"音效：开\"", again.Out);
-		Assert.Equal((false, 0.3f, 0.6f), With(p.Prefs, () => (PlayerData.music_on, PlayerData.music_volumn, PlayerData.audio_volumn)));
+		Assert.Equal((false, 0.3f, 0.6f), Play.With(p.Prefs, () => (PlayerData.music_on, PlayerData.music_volumn, PlayerData.audio_volumn)));
 	}
 
 	[Fact]
@@ -75,7 +64,7 @@ public class MenuOffersTests
 			Saves(999, 20));
 		Assert.Contains("m_txtCost \"1000\"", p.Out);
 		Assert.Contains("m_txtContent \"用20钻石兑换6000金币？\"", p.Out);
-		Assert.Equal(new[] { "6999", "5999" }, Texts(p.Out, "m_txtCoins"));
+		Assert.Equal(new[] { "6999", "5999" }, Play.Texts(p.Out, "m_txtCoins"));
 		Assert.Matches("JumpText\\(Clone\\) \"获得：[^\"]+x[0-9]+\"", p.Out);
 	}
 
@@ -86,11 +75,11 @@ public class MenuOffersTests
 		Play p = Play.Run("wait 5;click btn_start;click m_btnAddDiamonds;show " + D + ";click " + D + "m_grid/diamond_Show(Clone)/m_btnBuy;wait 0.5;show "
 			+ UI + "m_txtDiamond;click " + D + "m_btnClose;click m_btnAddCoins;click m_btnDefine;show " + UI + "m_txtCoins;show " + UI + "m_txtDiamond",
 			Saves(1000, 20));
-		Assert.Equal(new[] { "一把钻石", "一袋钻石", "一箱钻石", "VIP礼包" }, Texts(p.Out, "m_txtTitle"));
-		Assert.Equal(new[] { "5元", "10元", "15元", "30元" }, Texts(p.Out, "m_txtCost"));
+		Assert.Equal(new[] { "一把钻石", "一袋钻石", "一箱钻石", "VIP礼包" }, Play.Texts(p.Out, "m_txtTitle"));
+		Assert.Equal(new[] { "5元", "10元", "15元", "30元" }, Play.Texts(p.Out, "m_txtCost"));
 		Assert.Contains("Recharge 5 -> unpaid", p.Err);
-		Assert.Equal(new[] { "20", "0" }, Texts(p.Out, "m_txtDiamond"));
-		Assert.Equal(new[] { "7000" }, Texts(p.Out, "m_txtCoins"));
+		Assert.Equal(new[] { "20", "0" }, Play.Texts(p.Out, "m_txtDiamond"));
+		Assert.Equal(new[] { "7000" }, Play.Texts(p.Out, "m_txtCoins"));
 	}
 
 	[Fact]
@@ -102,6 +91,6 @@ public class MenuOffersTests
 		Assert.Single(Regex.Matches(p.Out, "m_bigGift/m_btnGet \\(click\\)"));
 		Assert.Contains("Recharge 10 -> unpaid", p.Err);
 		Assert.DoesNotContain("MessageBox", p.Out);
-		Assert.Equal(new[] { "0" }, Texts(p.Out, "m_txtDiamond"));
+		Assert.Equal(new[] { "0" }, Play.Texts(p.Out, "m_txtDiamond"));
 	}
 }

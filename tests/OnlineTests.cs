@@ -17,21 +17,12 @@ public class OnlineTests : IDisposable
 	Play Run(string commands, string prefs = null, bool offline = false) =>
 		offline ? Play.Run(commands, prefs, "--offline") : Play.Run(commands, prefs, "--server", "http://127.0.0.1:" + server.Port + "/");
 
-	/// The texts an object (path ending) showed, in order.
-	static string[] Texts(string output, string path) =>
-		Regex.Matches(output, Regex.Escape(path) + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
-
 	/// A returning player's saves, written through the game's own save properties.
-	static string Saves(string name, int best, int rank)
-	{
-		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
-		Engine.prefsPath = file;
+	static string Saves(string name, int best, int rank) => Play.Saves(() => {
 		PlayerData.name = name;
 		PlayerData.hsocre0 = best;
 		PlayerData.m_ranknum0 = rank;
-		Engine.prefsPath = Path.Combine(Path.GetTempPath(), "prefs-unused");
-		return file;
-	}
+	});
 
 	[Fact]
 	public void GiftCodeGrantsItsItemsAndRefusesWrongOrUsedCodes()
@@ -41,10 +32,10 @@ public class OnlineTests : IDisposable
 			";click btn_gift;type m_input WELCOME100;click " + CodeOk + ";show UI Root/UIJumpText;wait 3" +
 			";click btn_gift;type m_input NOSUCHCODE;click " + CodeOk + ";show UI Root/UIJumpText");
 		Assert.Equal(new[] { "获得：钻石x20,金币x500", "获得：钻石x100,金币x20000,飞行x5,护盾x5,双倍金币x5,磁铁x5" },
-			Texts(p.Out, "/m_txtContent"));
-		Assert.Equal(new[] { "1500", "21500" }, Texts(p.Out, "m_txtCoins"));
-		Assert.Equal(new[] { "20", "120" }, Texts(p.Out, "m_txtDiamond"));
-		Assert.Equal(new[] { "兑换码无效或已使用", "兑换码无效或已使用" }, Texts(p.Out, "JumpText(Clone)"));
+			Play.Texts(p.Out, "/m_txtContent"));
+		Assert.Equal(new[] { "1500", "21500" }, Play.Texts(p.Out, "m_txtCoins"));
+		Assert.Equal(new[] { "20", "120" }, Play.Texts(p.Out, "m_txtDiamond"));
+		Assert.Equal(new[] { "兑换码无效或已使用", "兑换码无效或已使用" }, Play.Texts(p.Out, "JumpText(Clone)"));
 	}
 
 	[Fact]
@@ -57,14 +48,14 @@ public class OnlineTests : IDisposable
 		string open = ";click mail_inst(Clone);show " + View + ";click get_;wait 0.1;show " + Mail + ";show " + Dot;
 		Play p = Run("wait 5;show " + Dot + ";click btn_mail;wait 0.2;show " + Mail + open + open + ";show UI Root/UIManage/m_txtDiamond",
 			first.Prefs);
-		Assert.Equal(new[] { "Welcome, runner!", "A gift for you", "A gift for you" }, Texts(p.Out, "mail_inst(Clone)/title_"));
+		Assert.Equal(new[] { "Welcome, runner!", "A gift for you", "A gift for you" }, Play.Texts(p.Out, "mail_inst(Clone)/title_"));
 		Assert.Matches("mail_inst\\(Clone\\)/time_out_ \"19:59:5\\d\"", p.Out);
-		Assert.Equal(new[] { "Welcome, runner!", "A gift for you" }, Texts(p.Out, "mail_viewer/title_"));
+		Assert.Equal(new[] { "Welcome, runner!", "A gift for you" }, Play.Texts(p.Out, "mail_viewer/title_"));
 		Assert.Contains(View + "/icon0_ [icon_diamond]\n" + View + "/num0_ \"X20\"", p.Out);
 		Assert.Contains(View + "/icon1_ [icon_gift_3]\n" + View + "/num1_ \"X1\"", p.Out);
 		Assert.Equal(2, Regex.Matches(p.Out, Regex.Escape(Dot) + " \\[").Count);
 		Assert.Contains(Mail + "/no_mail_", p.Out);
-		Assert.Equal("120", Texts(p.Out, "m_txtDiamond").Last());
+		Assert.Equal("120", Play.Texts(p.Out, "m_txtDiamond").Last());
 	}
 
 	[Fact]
@@ -76,10 +67,10 @@ public class OnlineTests : IDisposable
 			";type " + Name + " Runner-9;click " + Define + ";wait 0.2;show UI Root/UIManage/m_rank/m_Champion;show UI Root/UIManage/m_txtCoins" +
 			";click m_btnSignUp;wait 0.2;click UI Root/UIManage/m_rank/m_RankInfo/m_btnClose;wait 0.2" +
 			";show UI Root/UIManage/m_rank/m_Champion;show UI Root/UIManage/m_txtCoins");
-		Assert.Equal(new[] { "名字不合法", "名字已被使用" }, Texts(p.Out, "m_txtContent"));
-		Assert.Equal(new[] { "500" }, Texts(p.Out, "m_Champion/m_txtCost"));
-		Assert.Equal(new[] { "已报名" }, Texts(p.Out, "m_Champion/m_txtSuccess"));
-		Assert.Equal(new[] { "1000", "500" }, Texts(p.Out, "m_txtCoins"));
+		Assert.Equal(new[] { "名字不合法", "名字已被使用" }, Play.Texts(p.Out, "m_txtContent"));
+		Assert.Equal(new[] { "500" }, Play.Texts(p.Out, "m_Champion/m_txtCost"));
+		Assert.Equal(new[] { "已报名" }, Play.Texts(p.Out, "m_Champion/m_txtSuccess"));
+		Assert.Equal(new[] { "1000", "500" }, Play.Texts(p.Out, "m_txtCoins"));
 	}
 
 	[Fact]
@@ -89,12 +80,12 @@ public class OnlineTests : IDisposable
 		Play p = Run("wait 5;click btn_game;wait 0.2;click m_btnSignUp;wait 0.2;show " + Board + ";click btnShare_;wait 0.5",
 			Saves("moonrunner", 12950, 3));
 		Assert.Equal(new[] { "Swift-Fox", "小飞侠", "moonrunner", "Dash7", "pinecone", "Jumper-Lee", "nightowl42", "Tumbler" },
-			Texts(p.Out, Row + "/name_"));
+			Play.Texts(p.Out, Row + "/name_"));
 		Assert.Contains(Row + " [list_bg_top1]\n" + Row + "/name_ \"Swift-Fox\"\n" + Row + "/score_ \"18800\"\n", p.Out);
 		Assert.Contains(Row + " [list_bg_top3]\n" + Row + "/name_ \"moonrunner\"", p.Out);
-		Assert.Equal(new[] { "4", "5", "6", "7", "8" }, Texts(p.Out, Row + "/pos_"));
-		Assert.Equal(new[] { "12950" }, Texts(p.Out, "hight_score"));
-		Assert.Equal(new[] { "3" }, Texts(p.Out, "first_guy"));
+		Assert.Equal(new[] { "4", "5", "6", "7", "8" }, Play.Texts(p.Out, Row + "/pos_"));
+		Assert.Equal(new[] { "12950" }, Play.Texts(p.Out, "hight_score"));
+		Assert.Equal(new[] { "3" }, Play.Texts(p.Out, "first_guy"));
 		Assert.Matches("end_time \"[0-9:]+\"", p.Out);
 		Assert.Single(Regex.Matches(p.Out, "btnShare_ \\(click\\)"));
 		Assert.Contains("Social: share to WEIXIN_CIRCLE: 我在排行榜排第3名！", p.Err);
@@ -107,6 +98,6 @@ public class OnlineTests : IDisposable
 			";click btn_mail;show " + Box + ";click " + Ok +
 			";click btn_game;wait 0.2;show " + Box + ";click " + Ok + ";click m_btnSignUp;show " + Box,
 			Saves("moonrunner", 0, -1), offline: true);
-		Assert.Equal(new[] { "网络错误，请重试", "网络未连接", "网络错误，请重试", "网络未连接" }, Texts(p.Out, "m_txtContent"));
+		Assert.Equal(new[] { "网络错误，请重试", "网络未连接", "网络错误，请重试", "网络未连接" }, Play.Texts(p.Out, "m_txtContent"));
 	}
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,7 +17,7 @@ public class Play
 	public static Play Run(string commands, string prefs = null, params string[] args)
 	{
 		Play p = new Play();
-		p.Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+		p.Prefs = prefs ?? NewPrefs();
 		string dir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
 		ProcessStartInfo si = new ProcessStartInfo("dotnet") {
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
@@ -36,4 +39,30 @@ public class Play
 		}
 		return p;
 	}
+
+	static string NewPrefs() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+
+	/// Reads or writes an install's saves through the game's own save properties.
+	public static T With<T>(string prefs, Func<T> f)
+	{
+		Engine.prefsPath = prefs;
+		try { return f(); } finally { Engine.prefsPath = Path.Combine(Path.GetTempPath(), "prefs-unused"); }
+	}
+
+	/// A new install (or the given one) with saves written through the game's own save properties.
+	public static string Saves(Action write, string prefs = null) => With(prefs ?? NewPrefs(), () => { write(); return Engine.prefsPath; });
+
+	/// A new install with raw saved values: "key value" an int, "$key value" one of the game's encoded ints.
+	public static string Install(params string[] saves)
+	{
+		string path = NewPrefs();
+		File.WriteAllText(path, string.Concat(saves.Select(s => s.Split(' ')).Select(kv => kv[0][0] == '$'
+			? "s\t" + kv[0].Substring(1) + "\t" + Convert.ToBase64String(BitConverter.GetBytes(int.Parse(kv[1]))) + "\n"
+			: "i\t" + kv[0] + "\t" + kv[1] + "\n")));
+		return path;
+	}
+
+	/// The texts an object (path ending) showed, in order.
+	public static string[] Texts(string output, string path) =>
+		Regex.Matches(output, Regex.Escape(path) + " \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
 }

@@ -12,18 +12,8 @@ public class RunTests
 	const string Relive = "UI Root/UIPlayManage/m_relive";
 	const string Die = "hit Obstacle;hit Obstacle;hit Obstacle;wait 2;";
 
-	// An install past the guide run, with saved ints ("key value") stored as the game stores them.
-	static string Install(params string[] saves)
-	{
-		string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
-		string text = "i\tnewhandguide\t0\n";
-		foreach (string s in saves) {
-			string[] kv = s.Split(' ');
-			text += "s\t" + kv[0] + "\t" + Convert.ToBase64String(BitConverter.GetBytes(int.Parse(kv[1]))) + "\n";
-		}
-		File.WriteAllText(path, text);
-		return path;
-	}
+	// An install past the guide run, with the game's encoded ints ("key value").
+	static string Install(params string[] saves) => Play.Install(saves.Select(s => "$" + s).Prepend("newhandguide 0").ToArray());
 
 	// Each HUD screen printed (they start with the distance label).
 	static string[] Huds(string output) => output.Split(Hud + "/m_txtRunMeter").Skip(1).ToArray();

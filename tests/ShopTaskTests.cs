@@ -8,19 +8,6 @@ public class ShopTaskTests
 {
 	const string Task = "UI Root/UIManage/m_Task", Row0 = Task + "/m_Task/m_TaskList0", Coins = "UI Root/UIManage/m_txtCoins";
 
-	// An install with saved values ("key value"; ints, or "$key value" for the game's encoded ints).
-	static string Install(params string[] saves)
-	{
-		string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N")), text = "";
-		foreach (string s in saves) {
-			string[] kv = s.Split(' ');
-			text += kv[0][0] == '$' ? "s\t" + kv[0].Substring(1) + "\t" + Convert.ToBase64String(BitConverter.GetBytes(int.Parse(kv[1]))) + "\n"
-				: "i\t" + kv[0] + "\t" + kv[1] + "\n";
-		}
-		File.WriteAllText(path, text);
-		return path;
-	}
-
 	static int SavedCoins(Play p) =>
 		BitConverter.ToInt32(Convert.FromBase64String(Regex.Match(File.ReadAllText(p.Prefs), "s\tcoins\t(\\S+)").Groups[1].Value));
 
@@ -30,7 +17,7 @@ public class ShopTaskTests
 		string item = "UI Root/UIManage/m_Shop/m_Item/m_grid/Item_Show(Clone)", lv = "UI Root/UIManage/m_itemLvUp";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnShop;click " + item + "/m_btnBuy;show " + item + ";show " + Coins
 			+ ";click " + item + "/m_btnLevelUp;show " + lv + ";click m_btnLv;show " + Coins + ";show " + item + "/m_txtLv;click m_btnFull;show UI Root/Camera",
-			Install("$coins 1500"));	// +500 from the login gift
+			Play.Install("$coins 1500"));	// +500 from the login gift
 		Assert.Contains(item + "/m_num \"x1\"", p.Out);
 		Assert.Contains(Coins + " \"1400\"", p.Out);
 		Assert.Contains(lv + "/m_lvAfter/m_txtlv \"lv2\"", p.Out);
@@ -47,7 +34,7 @@ public class ShopTaskTests
 		string card = "UI Root/UIManage/m_Shop/m_Sprite/m_grid/Sprite_Show(Clone)";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnShop;click m_btnSprite;click " + card + "/m_btnBuy;click " + card
 			+ "/m_btnCall;show " + card + "/m_txtCall;click " + card + "/m_btnLvUp;click m_btnLv;click " + card + "/m_btnCall;show " + card + ";show " + Coins,
-			Install("$coins 20000"));
+			Play.Install("$coins 20000"));
 		Assert.Contains(card + "/m_txtCall [text_call_back_shop]", p.Out);
 		Assert.Contains(card + "/m_txtCall [text_call]", p.Out);
 		Assert.Contains(card + "/m_txtLv \"lv2\"", p.Out);
@@ -66,7 +53,7 @@ public class ShopTaskTests
 			+ "click m_skill0;wait 2;hit Obstacle;hit Obstacle;hit Obstacle;wait 2;click m_btnClose;wait 9;click UI Root/UIPlayManage/m_openTBox/m_btnDefine;wait 5;"
 			+ "show UI Root/UIPlayManage/m_result/m_txtCoins;"
 			+ "click m_btnNext;click m_btnDefine;wait 5;" + tasks + "show " + Row0 + ";click " + Row0 + "/m_btnGet;show " + Row0,
-			Install("newhandguide 0", "Task0:ID 7", "Task1:ID 7", "Task2:ID 7", "Task3:ID 7", "Task4:ID 7"));
+			Play.Install("newhandguide 0", "Task0:ID 7", "Task1:ID 7", "Task2:ID 7", "Task3:ID 7", "Task4:ID 7"));
 		string[] rows = p.Out.Split(Row0 + "/m_txtInfo");
 		Assert.Equal(5, rows.Length);
 		Assert.Contains("m_txtCur \"0/2\"", rows[1]);
@@ -85,7 +72,7 @@ public class ShopTaskTests
 	{
 		string row = Task + "/m_Achive/m_grid/AchivePanel(Clone)";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnReward;show " + Task + "/m_Achive;click " + row + "/m_btnGet;show " + Task
-			+ ";show " + Coins, Install("$actor1:isUnlock 1"));
+			+ ";show " + Coins, Play.Install("$actor1:isUnlock 1"));
 		int split = p.Out.IndexOf(Task + "/m_btnTask");
 		string before = p.Out.Substring(0, split), after = p.Out.Substring(split);
 		Assert.StartsWith(row + "/m_btnGet (click)", before);	// the claimable one first
@@ -101,7 +88,7 @@ public class ShopTaskTests
 	{
 		string box = Task + "/m_Treasure";
 		Play p = Play.Run("wait 5;click btn_start;click m_btnReward;click m_backItem;show;click m_boxClick;show UI Root/UIJumpText;click m_boxClick;drag 600 400 500 400;wait 3;show " + box + "/m_txtPoint",
-			Install("achive14:ID 0"));
+			Play.Install("achive14:ID 0"));
 		Assert.Contains(box + "/m_txtPoint \"35/30\"", p.Out);
 		Assert.Contains(box + "/m_itemList0/m_itemNum \"x1000\"", p.Out);
 		Assert.DoesNotContain("m_SelectPlayer", p.Out);
@@ -116,7 +103,7 @@ public class ShopTaskTests
 	{
 		string shop = "UI Root/UIManage/m_startShop";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnGameStart;click " + shop + "/m_grid/Item_Show(Clone)/m_btnBuy;show " + shop
-			+ ";click m_btnStart;wait 1;show UI Root/UIManage;wait 3", Install("newhandguide 0"));
+			+ ";click m_btnStart;wait 1;show UI Root/UIManage;wait 3", Play.Install("newhandguide 0"));
 		Assert.Contains(shop + "/m_grid/Item_Show(Clone)/m_num \"x1\"", p.Out);
 		// A second into the effect the menu is still there, its screens cleared; then loading asks for the run.
 		Assert.Single(Regex.Matches(p.Out, "m_startShop/m_btnStart"));
