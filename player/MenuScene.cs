@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static Scenes;
 
 public static class MenuScene
 {
@@ -20,6 +21,7 @@ public static class MenuScene
 		Scenes.Root("UIMessageBox", typeof(UIMessageBox)).GetComponent<UIMessageBox>().m_camera = camera;
 		Scenes.Child(uiRoot, "UIJumpText", typeof(UIJumpText));	// under the UI root: it lasts as long as the scene
 		UIManage ui = Scenes.Child(uiRoot, "UIManage", typeof(UIManage)).GetComponent<UIManage>();
+		ui.m_actorSound = voices.m_audioSource.gameObject;	// the settings' sound volume reaches the voices
 		Engine.SetListSize(ui, "m_roleModel", 4);
 		for (int i = 0; i < 4; i++) {
 			// each role: its body mesh (named as PlayerData.nudeModel) and its default outfit "yifu"
@@ -35,6 +37,7 @@ public static class MenuScene
 		UISelectPlayer select = Add<UISelectPlayer>(ui.m_SelectPlayer);
 		Add<UIWidget>(ui.m_SelectPlayer);	// its OnEnable/OnDisable fade the screen's widget
 		Engine.SetListSize(select.m_hp, "m_heartIcon", 6);
+		Hearts(select.m_hp.m_heartIcon);
 		Add<UIPlayerList>(ui.m_PlayerList);
 		Add<MailSystem>(ui.m_mail);
 		UITask task = Add<UITask>(ui.m_Task);
@@ -49,9 +52,7 @@ public static class MenuScene
 		Add<UISlider>(settings.m_sliderAudio).onChange.Add(new EventDelegate(settings.OnChangeAudioVolumn));
 		Add<UISlider>(settings.m_sliderMusic).onChange.Add(new EventDelegate(settings.OnChangeMusicVolumn));
 		Add<UIActivity>(ui.m_activity);
-		UILevelup lvUp = Add<UILevelup>(ui.m_levelUp);
-		Engine.SetListSize(lvUp.m_lvBefore, "m_txtInfo", 2);
-		Engine.SetListSize(lvUp.m_lvAfter, "m_txtInfo", 2);
+		Levelup(Add<UILevelup>(ui.m_levelUp));
 		Add<UIDiamondShop>(ui.m_DiamondShop);
 		Add<UICDKey>(ui.m_cdkey);
 		Engine.SetListSize(Add<UIDayGfit>(ui.m_loginGift), "m_daygift", 6);
@@ -60,7 +61,7 @@ public static class MenuScene
 		Engine.SetListSize(itemLvUp.m_lvAfter, "m_stxtInfo", 3);
 		Add<UILuckGame>(ui.m_luckGame);
 		Add<StartShop>(ui.m_startShop);
-		Engine.SetListSize(Add<UpgradeShow>(ui.m_upgrade), "m_info", 3);
+		Upgrade(Add<UpgradeShow>(ui.m_upgrade));
 		Add<BigGift>(ui.m_bigGift);
 		UIRank rank = Add<UIRank>(ui.m_rank);
 		Add<UIGameSelect>(rank.m_pkGame);
@@ -78,7 +79,6 @@ public static class MenuScene
 			go.SetActive(false);
 		Online(ui);
 		Tasks(task);
-		Actors(ui);
 		Offers(ui);
 	}
 
@@ -90,6 +90,9 @@ public static class MenuScene
 		SignUp(rank.m_Champion, 0, CostType.Cost_Type_Coins, 500);
 		SignUp(rank.m_People, 1, CostType.Cost_Type_Diamond, 10);
 		Add<UIGrid>(rank.m_RankInfo);
+		// The game-select screen's contest entries: the all-player contest, and one not open yet.
+		foreach (GameType type in new[] { GameType.Game_Type_AllPk, GameType.Game_Type_UnKnow })
+			Scenes.Child(rank.m_pkGame.GetComponent<UIGameSelect>().m_grid, type.ToString(), typeof(GamePanel)).GetComponent<GamePanel>().m_gameType = type;
 		GameObject dot = ui.m_Welcome.GetComponent<WelEvent>().mail_pot;
 		Add<UISprite>(dot).spriteName = "icon_mail_dot";
 		Add<UILabel>(ui.m_mail.GetComponent<MailSystem>().no_mail_).text = "暂无邮件";
@@ -111,42 +114,6 @@ public static class MenuScene
 		luck.m_iconCost.spriteName = "icon_gold";
 	}
 
-	// The actor screens: each heart of the select and level-up panels lights its sprite while its toggle is on
-	// (NGUI's active sprite).
-	static void Actors(UIManage ui)
-	{
-		UILevelup lv = ui.m_levelUp.GetComponent<UILevelup>();
-		foreach (HpPanel hp in new[] { ui.m_SelectPlayer.GetComponent<UISelectPlayer>().m_hp, lv.m_lvBefore.m_hp, lv.m_lvAfter.m_hp }) {
-			Engine.SetListSize(hp, "m_heartIcon", 6);
-			foreach (GameObject icon in hp.m_heartIcon) {
-				UIToggle toggle = Add<UIToggle>(icon);
-				GameObject heart = Scenes.Child(icon, "heart", typeof(UISprite));
-				heart.GetComponent<UISprite>().spriteName = "icon_heart";
-				heart.SetActive(false);
-				toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
-			}
-		}
-		// The level-up panel's level and stat rows: title, old value, arrow and new value fade in one after
-		// another (each fade's end starts the next), then the next row; they rest hidden.
-		UpgradeShow up = ui.m_upgrade.GetComponent<UpgradeShow>();
-		NumAddPanel[] rows = up.m_info.Prepend(up.m_level).Select(Add<NumAddPanel>).ToArray();
-		for (int i = 0; i < rows.Length; i++) {
-			Fade(rows[i].m_title, rows[i].SetTitleFinish);
-			Fade(rows[i].m_num1, rows[i].SetNum1Finsh);
-			Fade(rows[i].m_arrow.transform, rows[i].SetArrowFinsh);
-			Fade(rows[i].m_num2, i + 1 < rows.Length ? rows[i + 1].StartEffect : null);
-			rows[i].ClearEffect();
-		}
-
-		void Fade(Component c, EventDelegate.Callback next)
-		{
-			TweenAlpha fade = Add<TweenAlpha>(c);
-			fade.from = 0f;
-			fade.enabled = false;
-			if (next != null) fade.onFinished.Add(new EventDelegate(next));
-		}
-	}
-
 	// Each task row's link to the task list (TaskPanel.m_TaskItem), which redraws the rows.
 	static void Tasks(UITask task)
 	{
@@ -163,7 +130,4 @@ public static class MenuScene
 		Add<UILabel>(p.m_txtCost).text = value.ToString();
 		Add<UILabel>(p.m_txtSuccess).text = "已报名";
 	}
-
-	static T Add<T>(GameObject go) where T : Component => Program.Has<T>(go) ?? go.AddComponent<T>();
-	static T Add<T>(Component c) where T : Component => Add<T>(c.gameObject);
 }

@@ -15,14 +15,7 @@ public static class RunScene
 		UIPlayManage pm = Scenes.Child(ui, "UIPlayManage").AddComponent<UIPlayManage>();
 		UIGamePlay play = pm.m_play.AddComponent<UIGamePlay>();
 		foreach (string list in new[] { "m_hp", "m_skill", "m_skillNum" }) Engine.SetListSize(play, list, 3);
-		// A heart shows while its toggle is on (NGUI's active sprite).
-		foreach (GameObject hp in play.m_hp) {
-			UIToggle toggle = hp.AddComponent<UIToggle>();
-			GameObject heart = Scenes.Child(hp, "heart");
-			heart.AddComponent<UISprite>().spriteName = "icon_heart";
-			heart.SetActive(false);
-			toggle.onChange.Add(new EventDelegate(() => heart.SetActive(toggle.value)));
-		}
+		Scenes.Hearts(play.m_hp);
 		play.m_waitResume.AddComponent<WaitResume>();
 		play.m_txtFlyCDTime.transform.parent = play.m_flyShield.transform;	// the count-down shows on the gauge's cover
 		UseItemManage use = Scenes.Child(pm.m_play, "UseItemManage").AddComponent<UseItemManage>();
@@ -32,6 +25,8 @@ public static class RunScene
 		UIRelive relive = pm.m_relive.AddComponent<UIRelive>();
 		Engine.SetListSize(relive, "m_ActorRelayList", 4);
 		foreach (GameObject panel in relive.m_ActorRelayList) panel.AddComponent<ActorRelayPanel>();
+		Scenes.Levelup(pm.m_LevelupUI);
+		Scenes.Upgrade(pm.m_upgrade);
 		Scenes.Child(ui, "UIJumpText").AddComponent<UIJumpText>();
 		Scenes.Child(ui, "UIMessageBox").AddComponent<UIMessageBox>();
 		// Hidden at start: every screen but the play view, and the dialogs.

@@ -282,6 +282,11 @@ public class UIPlayManage : MonoBehaviour
 		return false;
 	}
 
+	void delaycallbuydiamond()
+	{
+		diamondpanel.Pay5MB (false);
+	}
+
 	public void AddUIOpen(GameObject uiObj)
 	{
 		UIOpenData uiData = new UIOpenData();

@@ -33,6 +33,7 @@ public class UISelectPlayer : MonoBehaviour
 
     private float m_time = 0f;
     private float m_shakeTime = 0f;
+    private int m_tryOnCost = 0;    // the try-on offer's total in diamonds
     // Use this for initialization
     void Start()
     {
@@ -407,6 +408,7 @@ public class UISelectPlayer : MonoBehaviour
                 cost += itemCost;
             }
 
+            m_tryOnCost = cost;
             if (isHaveTryon)
             {
                 UIManage.instance.m_buyTryOnEquipUI.ShowBuyUI(CostType.Cost_Type_Diamond, cost, OnBuyEquip, OnEnterGame);
@@ -426,6 +428,11 @@ public class UISelectPlayer : MonoBehaviour
         {
             int isCanBuyClothRatio = -1;
             int isCanBuyHatRatio = -1;
+            if (!PlayerData.IsCostEnough(CostType.Cost_Type_Diamond, m_tryOnCost))
+            {
+                UIManage.instance.ShowDiamondShop(true);
+                return;
+            }
 
             int tryOnCloth = actorInfo.tryOnCloth;
             int tryOnHat = actorInfo.tryOnHat;

@@ -89,14 +89,16 @@ public class UseItemManage : MonoBehaviour {
 	
 		public void AddUseItem( ItemType it ) {
 				ItemInfo info = null;
+				// The magnet's timer runs for the magnet's time at its level.
+				ItemType saved = it == ItemType.Item_Type_MagnetRange ? ItemType.Item_Type_Magnet : it;
 				// Item types past the saved list use the default item data instead of a saved
 				// level.
-				if( (int)it >= PlayerData.m_itemListInfo.Length ) { //没有保存，那么取默认的值
-						info = ItemData.GetItemInfoByType( it );
+				if( (int)saved >= PlayerData.m_itemListInfo.Length ) { //没有保存，那么取默认的值
+						info = ItemData.GetItemInfoByType( saved );
 				}
 				else {
-						ItemSaveData saveInfo = PlayerData.m_itemListInfo[(int)it];
-						info = ItemData.GetItemInfoByTypeAndLv( it, saveInfo.level );
+						ItemSaveData saveInfo = PlayerData.m_itemListInfo[(int)saved];
+						info = ItemData.GetItemInfoByTypeAndLv( saved, saveInfo.level );
 				}
 				if( info != null ) {
 						// Using an item already running restarts its timer and does not stack.

@@ -66,18 +66,22 @@ public class ActorTests
 	[Fact]
 	public void J13_DressTryOnBuyWearTakeOffMergeAndBuyTriedOnAtStart()
 	{
-		const string Grid = "UI Root/UIManage/m_SelectDress/m_grid", First = Grid + "/EquipPanel(Clone)/m_equipIcon";
+		const string Grid = "UI Root/UIManage/m_SelectDress/m_grid", First = Grid + "/EquipPanel(Clone)/m_equipIcon", Third = First + "@3";
 		// Three of material 205 merge into the second cloth; the first cloth (10000 coins) is tried on, bought (and
-		// so worn), taken off and worn again; a hat tried on unowned is offered at the start for diamonds.
+		// so worn), taken off and worn again; a hat tried on unowned is offered at the start for diamonds: with the
+		// third cloth (70) tried on too, the 80 diamonds cover each alone but not both, so the diamond shop opens.
 		Play p = Play.Run(Select + ";click m_btnDress;wait 0.5;show " + Grid + ";click " + First + ";click m_buyEquip;click " + First +
 			";show " + Grid + ";click " + First + ";show " + Grid + ";show UI Root/UIJumpText;click m_btnHat;show " + Grid + ";click " + First +
+			";click m_btnCloth;click " + Third + ";click m_btnDefine;wait 0.5;click m_btnGameStart;show UI Root/UIManage/m_buyTryOnEquipUI;click m_BtnBuy;wait 0.5" +
+			";show UI Root/UIManage/m_DiamondShop/m_btnClose;click UI Root/UIManage/m_DiamondShop/m_btnClose;click m_btnDress;wait 0.5;click m_btnCloth;click " + Third +
 			";click m_btnDefine;wait 0.5;click m_btnGameStart;show UI Root/UIManage/m_buyTryOnEquipUI;click m_BtnBuy;wait 0.5;show",
 			Saves(20000, 80, null, 205, 3));
 		Assert.Equal(new[] { "1", "1", "1", "0", "1" }, Shown(p.Out, "EquipPanel(Clone)/m_num").Select(n => n.Substring(9, 1)));
 		Assert.Equal(new[] { "icon_cloth01_1", "icon_cloth02_1", "icon_cloth03_1", "icon_cloth04_1" }, Shown(p.Out, "m_equipIcon").Take(4));
 		Assert.Equal("icon_hat01_1", Shown(p.Out, "m_equipIcon")[12]);
 		Assert.Equal(new[] { "试穿运动服", "购买成功！", "已穿上运动服\\n得分+5%" }, Shown(p.Out, "JumpText(Clone)").Take(3));
-		Assert.Equal(new[] { "icon_diamond", "32" }, Shown(p.Out, "m_buyTryOnEquipUI/m_", true));
+		Assert.Equal(new[] { "icon_diamond", "102", "icon_diamond", "32" }, Shown(p.Out, "m_buyTryOnEquipUI/m_", true));
+		Assert.Contains("m_DiamondShop/m_btnClose (click)", p.Out);
 		Assert.Equal(new[] { "10500", "48" }, Shown(p.Out, "m_txtCoins").Concat(Shown(p.Out, "m_txtDiamond")));
 		Assert.Contains("m_startShop/m_btnStart (click)", p.Out);
 	}

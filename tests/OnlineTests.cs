@@ -61,15 +61,18 @@ public class OnlineTests : IDisposable
 	[Fact]
 	public void NamesAreCheckedAndContestSignUpPaysItsCost()
 	{
-		const string Name = "m_txtName", Define = "m_btnDefine";
+		const string Name = "m_txtName", Define = "m_btnDefine", Games = "UI Root/UIManage/m_rank/m_pkGame/m_grid/";
 		Play p = Run("wait 5;click btn_game;type " + Name + " bad name!;click " + Define + ";show " + Box + ";click " + Ok +
 			";type " + Name + " Swift-Fox;click " + Define + ";show " + Box + ";click " + Ok +
 			";type " + Name + " Runner-9;click " + Define + ";wait 0.2;show UI Root/UIManage/m_rank/m_Champion;show UI Root/UIManage/m_txtCoins" +
 			";click m_btnSignUp;wait 0.2;click UI Root/UIManage/m_rank/m_RankInfo/m_btnClose;wait 0.2" +
-			";show UI Root/UIManage/m_rank/m_Champion;show UI Root/UIManage/m_txtCoins");
-		Assert.Equal(new[] { "名字不合法", "名字已被使用" }, Play.Texts(p.Out, "m_txtContent"));
+			";show UI Root/UIManage/m_rank/m_Champion;show UI Root/UIManage/m_txtCoins" +
+			// the rank button's game-select screen: one contest not open yet, the all-player one leads to its sign-up
+			";click UI Root/UIManage/m_rank/m_Champion/m_btnClose;click btn_rank;wait 0.2;click " + Games + "Game_Type_UnKnow/m_btnOpen;show " + Box +
+			";click " + Ok + ";click " + Games + "Game_Type_AllPk/m_btnOpen;wait 0.2;show UI Root/UIManage/m_rank/m_Champion");
+		Assert.Equal(new[] { "名字不合法", "名字已被使用", "暂未开放" }, Play.Texts(p.Out, "m_txtContent"));
 		Assert.Equal(new[] { "500" }, Play.Texts(p.Out, "m_Champion/m_txtCost"));
-		Assert.Equal(new[] { "已报名" }, Play.Texts(p.Out, "m_Champion/m_txtSuccess"));
+		Assert.Equal(new[] { "已报名", "已报名" }, Play.Texts(p.Out, "m_Champion/m_txtSuccess"));
 		Assert.Equal(new[] { "1000", "500" }, Play.Texts(p.Out, "m_txtCoins"));
 	}
 

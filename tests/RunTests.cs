@@ -35,19 +35,20 @@ public class RunTests
 	public void PowerUpsUseUpItemsAndNoneLeftOpensTheShop()
 	{
 		string crazy = "UI Root/UIPlayManage/m_buyCrazyUI";
-		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";click m_btnCrazy;click m_btnCrazy;show " + crazy
+		Play p = Play.Run(Start + "click m_skill0;click m_btnCrazy;wait 3;show " + Hud + ";wait 5.2;show " + Hud + ";click m_btnCrazy;click m_btnCrazy;show " + crazy
 			+ ";click " + crazy + "/m_btnBuyCrazy;wait 1;show " + Hud + "/m_waitResume;wait 4;"
 			+ "wait 22;click m_flyItem;hit Obstacle;show " + Hud + ";click m_skill2;show UI Root/UIPlayManage", Install());
 		string hud = Huds(p.Out)[0];
 		Assert.Contains("m_skillNum0 \"x1\"", hud);
 		Assert.Contains("m_txtCrazyNum \"×1\"", hud);
 		Assert.Contains("[icon_item_magnet]", hud);
+		Assert.DoesNotContain("[icon_item_magnet]", Huds(p.Out)[1]);	// the magnet's 8 s at level 1 are over
 		Assert.Contains("[icon_item_stealth]", hud);
 		Assert.True(Num(hud, "m_txtCoins") > 0, hud);
 		Assert.Contains(crazy + "/m_btnBuyCrazy (click)", p.Out);
 		Assert.Contains("m_waitResume/m_txtTime \"3\"", p.Out);
 		Assert.Contains("rechargefailed 4", p.Err);
-		Assert.Equal(3, Hearts(Huds(p.Out)[1]));
+		Assert.Equal(3, Hearts(Huds(p.Out)[2]));
 		Assert.Contains("Click Fly Item", p.Err);
 		Assert.Contains("m_itemShop/m_grid/Item_Show(Clone)/m_imgSprite [icon_item_double]", p.Out);
 	}
@@ -67,9 +68,17 @@ public class RunTests
 	[Fact]
 	public void InRunItemShopLeadsToTheDiamondShopAndBack()
 	{
+		// The first item goes up a level for the 1000 coins (the level-up panel shows it); the next level's 2000
+		// are short: the coin exchange, and with no diamonds for it the diamond offer.
+		const string Shop = "UI Root/UIPlayManage/m_itemShop", Box = "UI Root/UIMessageBox/m_camera/MessageBox(Clone)";
 		Play p = Play.Run(Start + "click m_skill2;click m_btnCoinAdd;show UI Root/UIPlayManage/m_diamondShop;click UI Root/UIPlayManage/m_diamondShop/m_btnClose;"
-			+ "click UI Root/UIPlayManage/m_itemShop/m_btnClose;show " + Hud + ";wait 4;show " + Hud, Install());
+			+ "click " + Shop + "/m_grid/Item_Show(Clone)/m_btnLevelUp;click m_btnLv;wait 3;show UI Root/UIPlayManage/m_upgrade;click m_btnOk;show " + Shop
+			+ "/m_grid;click m_btnLv;show " + Box + ";click " + Box + "/m_btnDefine;wait 1;show " + Box + ";click " + Box + "/m_btnCancel;"
+			+ "click UI Root/UIPlayManage/m_itemlvup/m_btnClose;click " + Shop + "/m_btnClose;show " + Hud + ";wait 4;show " + Hud, Install());
 		Assert.Contains("m_diamondShop/m_grid/diamond_Show(Clone)/m_txtCost", p.Out);
+		Assert.Contains("m_upgrade/m_info0/m_title \"飞行时间:\"", p.Out);
+		Assert.Equal("lv2", Play.Texts(p.Out, Shop + "/m_grid/Item_Show(Clone)/m_txtLv")[0]);
+		Assert.Equal(new[] { "用20钻石兑换6000金币？", "花5元购买55钻石？" }, Play.Texts(p.Out, "m_txtContent"));
 		string[] s = Huds(p.Out);
 		Assert.Contains("m_waitResume/m_txtTime \"3\"", s[0]);
 		Assert.True(Num(s[1], "") > Num(s[0], "") + 5, p.Out);
@@ -80,16 +89,20 @@ public class RunTests
 	{
 		string panel = Relive + "/m_ActorRelayList";
 		Play p = Play.Run(Start + Die + "show " + Relive + ";click " + panel + "0/m_btnBuy;wait 3;show " + Hud + ";" + Die
-			+ "show " + Relive + ";click " + panel + "1/m_btnBuy;wait 1;show " + Hud, Install("diamond 100", "actor1:isUnlock 1"));
+			+ "show " + Relive + ";click " + panel + "1/m_btnBuy;wait 1;show " + Hud + ";wait 3;" + Die
+			+ "click " + panel + "2/m_btnBuy;click m_btnDefine;wait 1;show UI Root/UIPlayManage/m_LevelupUI", Install("diamond 200", "actor1:isUnlock 1"));
 		Assert.Contains(panel + "0/m_imgBuyDec [text_revive]", p.Out);
 		Assert.Contains(panel + "0/m_txtCost \"25\"", p.Out);
 		Assert.Contains(panel + "1/m_imgBuyDec [text_relay]", p.Out);
 		Assert.Contains(panel + "1/m_txtCost \"1000\"", p.Out);
-		Assert.Contains(Relive + "/m_txtDiamond \"75\"", p.Out);
+		Assert.Contains(Relive + "/m_txtDiamond \"175\"", p.Out);
 		string[] s = Huds(p.Out);
 		Assert.Equal(2, s.Length);
 		Assert.Equal(3, Hearts(s[0]));
 		Assert.True(Hearts(s[1]) > 0);
+		// A locked actor bought on the third death (lala, 100 diamonds): the level-up panel shows its next level.
+		Assert.Contains("m_LevelupUI/m_lvAfter/m_txtInfo1 \"分数+8%\"", p.Out);
+		Assert.Equal(4, Regex.Matches(p.Out, "m_lvAfter/m_hp/m_heartIcon\\d/heart \\[icon_heart\\]").Count);
 	}
 
 	[Fact]

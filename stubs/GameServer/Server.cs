@@ -128,13 +128,10 @@ namespace GameServer {
 
 		Player Find(string name) => name == "" ? null : data.players.Find(x => x.name == name);
 
-		// The game's rule (UIEditInfo.isLegalNumber): CJK 4E00-9FFF, ASCII letters and digits, '-'; not empty.
-		static bool Legal(string name) =>
-			name != "" && name.All(c => (c >= 0x4e00 && c <= 0x9fff) || char.IsAsciiLetterOrDigit(c) || c == '-');
-
-		// "0" when the name is illegal or held by another device; otherwise the device takes (or renames to) it.
+		// "0" when the name is empty or held by another device; otherwise the device takes (or renames to) it.
+		// Which names are legal is the game's check (UIEditInfo.isLegalNumber), made before it sends one.
 		string SetName(string name, string dev) {
-			if (!Legal(name) || dev == "") return "0";
+			if (name == "" || dev == "") return "0";
 			Player owner = Find(name);
 			if (owner != null) return owner.dev == dev ? "1" : "0";
 			Player p = data.players.Find(x => x.dev == dev);
