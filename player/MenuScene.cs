@@ -1,7 +1,6 @@
 // The menu scene (UIPlayerSelect): its root objects and the scene data the jobs need.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using static Scenes;
 
