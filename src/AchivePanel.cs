@@ -55,7 +55,7 @@ public class AchivePanel : MonoBehaviour
                 m_btnGet.GetComponent<TweenScale>().ResetToBeginning();
                 m_btnGet.GetComponent<TweenScale>().enabled = true;
                 m_disable.SetActive(false);
-                m_ableIcon.SetActive(false);
+                m_ableIcon.SetActive(true);
                 m_curNum.GetComponent<UILabel>().text = value;
             }
             else

@@ -56,7 +56,7 @@ public class EquipPanel : MonoBehaviour {
         if (ii != null)
         {
             //如果该装备试穿上了则提示并穿上
-            if (actor.tryOnCloth == m_equipID || actor.tryOnHat == m_equipID)
+            if (actor.tryOnCloth == m_equipID || actor.tryOnHat == m_equipID || actor.tryOnOrnament == m_equipID)
             {
                 Umeng.GA.Buy(m_equipType.ToString(),1,1);
                 //穿上装备
@@ -175,12 +175,16 @@ public class EquipPanel : MonoBehaviour {
 
             MergeInfo mi = MergeItemData.GetMergeInfoByItemID(m_equipID);
 
-            PackageItem pi = PlayerData.GetPackItem(ItemType.Item_Type_Stuff, mi.m_stuffID1);
-            int haveNum = 0;
-            if (pi != null)
-                haveNum = pi.itemNum;
-            // Shows have/need for the first material only, for example "3/5".
-            m_numPer.text = string.Format("{0}/{1}", haveNum, mi.m_stuffNum1);
+            // An item with no recipe shows no material count.
+            if (mi != null)
+            {
+                PackageItem pi = PlayerData.GetPackItem(ItemType.Item_Type_Stuff, mi.m_stuffID1);
+                int haveNum = 0;
+                if (pi != null)
+                    haveNum = pi.itemNum;
+                // Shows have/need for the first material only, for example "3/5".
+                m_numPer.text = string.Format("{0}/{1}", haveNum, mi.m_stuffNum1);
+            }
         }
 
         UISprite spriteEquip = m_equipIcon.GetComponent<UISprite>();
@@ -228,7 +232,7 @@ public class EquipPanel : MonoBehaviour {
     {
         string info = string.Empty;
         SoundManager.instance.PlayingSound("ok");
-        if (!m_isMerge)
+        if (m_isMerge)
         {
             ItemInfo ii = ItemData.GetItemInfoByID(m_equipID);
             PackageItem pi = PlayerData.GetPackItem(m_equipType, m_equipID);
@@ -485,10 +489,13 @@ public class EquipPanel : MonoBehaviour {
 
             tip = string.Format(tip, Localization.Get(mi.m_name));
             tip += "\n";
-            // The first property is always shown; the second and third only when their value is
-            // above 0.
-            tip += Localization.Get(ItemData.strPropertyType[(int)mi.m_propery1]);
-            tip = string.Format(tip, mi.m_properyValue1);
+            // The first property is shown when the item has one (a negative property means none);
+            // the second and third only when their value is above 0.
+            if (mi.m_propery1 >= 0)
+            {
+                tip += Localization.Get(ItemData.strPropertyType[(int)mi.m_propery1]);
+                tip = string.Format(tip, mi.m_properyValue1);
+            }
             if (mi.m_properyValue2 > 0)
             {
                 tip += "\n";
@@ -535,15 +542,16 @@ public class EquipPanel : MonoBehaviour {
             }
             else
             {
+                // Material ids of 0 or below mean no second or third material.
                 pi = PlayerData.GetPackItem(ItemType.Item_Type_Stuff, mi.m_stuffID2);
-                if (pi == null || pi.itemNum < mi.m_stuffNum2)
+                if (mi.m_stuffID2 > 0 && (pi == null || pi.itemNum < mi.m_stuffNum2))
                 {
                     m_isMerge = false;
                 }
                 else
                 {
                     pi = PlayerData.GetPackItem(ItemType.Item_Type_Stuff, mi.m_stuffID3);
-                    if (pi == null || pi.itemNum < mi.m_stuffNum3)
+                    if (mi.m_stuffID3 > 0 && (pi == null || pi.itemNum < mi.m_stuffNum3))
                     {
                         m_isMerge = false;
                     }

@@ -99,12 +99,14 @@ public class ItemLvUpPanel : MonoBehaviour {
                 m_txtInfo.gameObject.SetActive(false);
                 for (int i = 0; i < m_stxtInfo.Count; ++i)
                 {
-                    // Labels past the number of tips are left as they were, not hidden.
+                    // Labels past the number of tips are hidden.
                     if (i < tips.Count)
                     {
                         m_stxtInfo[i].gameObject.SetActive(true);
                         m_stxtInfo[i].text = tips[i];
                     }
+                    else
+                        m_stxtInfo[i].gameObject.SetActive(false);
                 }
             }
 

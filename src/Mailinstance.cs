@@ -24,13 +24,14 @@ public class Mailinstance : MonoBehaviour
 		{
 			time_s =time_s+time_out_val.Hours+":";
 		}
-		if(time_out_val.Minutes>0)
+		if(time_out_val.Hours >0 || time_out_val.Minutes>0)
 		{
 			time_s =time_s+time_out_val.Minutes+":";
 		}
 		if(time_out_val.Seconds<0)
 			time_s = "0";
-		time_s +=time_out_val.Seconds;
+		else
+			time_s +=time_out_val.Seconds;
 		time_out_.text = time_s;
     }
     void OnView(GameObject obj)

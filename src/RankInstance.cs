@@ -24,8 +24,9 @@ public class RankInstance : MonoBehaviour {
     private void OnBtnShare(GameObject obj)
     {
         // The share button is hidden before the screenshot is taken so that it is not in the
-        // picture.
+        // picture. The capture is written at the end of this frame, before Doshare sends it.
         btnShare_.gameObject.SetActive(false);
+        Application.CaptureScreenshot("Sceenshot.png");
         Invoke("Doshare", 0.3f);
     }
 
@@ -48,15 +49,11 @@ public class RankInstance : MonoBehaviour {
                 Debug.Log("分享失败+++" + errorMsg);
             }
         };
-        // The capture is written at the end of the frame, which means it may not exist yet when
-        // DirectShare runs.
-        Application.CaptureScreenshot("Sceenshot.png");
-
         // rank is already 1-based.
         string desSring = string.Format(Localization.Get("sharepk"),rank);
         Social.DirectShare(Platform.WEIXIN_CIRCLE,
             desSring,
-            "",
+            Application.persistentDataPath + "/Sceenshot.png",
             shareDelegate);
         btnShare_.gameObject.SetActive(true);
     }

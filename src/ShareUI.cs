@@ -74,10 +74,11 @@ public class ShareUI : MonoBehaviour {
 
     private void OnBtnShare(GameObject obj)
     {
-        // Both buttons are hidden so that the screenshot catches only the pop-up, and they are
-        // shown again after the share call.
+        // Both buttons are hidden so that the screenshot, taken at the end of this frame, catches
+        // only the pop-up; they are shown again after the share call.
         m_btnShare.gameObject.SetActive(false);
         m_btnClose.gameObject.SetActive(false);
+        Application.CaptureScreenshot("Sceenshot.png");
         Invoke("Doshare", 0.3f);
     }
 
@@ -107,10 +108,9 @@ public class ShareUI : MonoBehaviour {
                 Debug.Log("分享失败+++" + errorMsg);
             }
         };
-        Application.CaptureScreenshot("Sceenshot.png");
         Social.DirectShare(Platform.WEIXIN_CIRCLE,
             Localization.Get(m_strLocal[m_index]),
-            "",
+            Application.persistentDataPath + "/Sceenshot.png",
             shareDelegate);
         m_btnShare.gameObject.SetActive(true);
         m_btnClose.gameObject.SetActive(true);

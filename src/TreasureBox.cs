@@ -25,9 +25,9 @@ public class TreasureBox : MonoBehaviour
 	{
 		UIEventListener.Get(m_btnBack).onClick = OnBack;
 		UIEventListener.Get(m_boxClick).onClick = OnClickBox;
-		// Camera x target for each chest index; the first eight match the 2.5-unit spacing, e.g.
-		// index 3 gives 7.5, matching a chest at 3*2.5.
-		m_camXpos = new float[]{0.0f,2.5f,5.0f,7.5f,10.0f,12.5f,15.0f,17.5f,19,20};		
+		// Camera x target for each chest index, matching the 2.5-unit spacing, e.g. index 3 gives
+		// 7.5, matching a chest at 3*2.5.
+		m_camXpos = new float[]{0.0f,2.5f,5.0f,7.5f,10.0f,12.5f,15.0f,17.5f,20.0f,22.5f};		
 		InitTreasureBox();
 		UpdateInfo();
 	}

@@ -29,8 +29,7 @@ public class UIEditInfo : MonoBehaviour
 				{
 					if(k < 48 || k > 57)     
 					{     
-						// The upper bound of 123 also admits '{'.
-						if (k < 97 || k >123) 
+						if (k < 97 || k >122) 
 						{   
 							if (k < 65 || k > 90)
 							{

@@ -149,8 +149,7 @@ public class UIManage : MonoBehaviour {
 				pos.x = Mathf.Lerp(pos.x,-1.05f,Time.deltaTime);
 				pos.y = Mathf.Lerp(pos.y,1.78f,0.5f*Time.deltaTime);
 				pos.z = Mathf.Lerp(pos.z,5.96f,1.2f*Time.deltaTime);
-				// This lerps from the rotation's y component, not x, and writes the result into x.
-				rot.x = Mathf.Lerp(rot.y, Quaternion.Euler(0, 0, 0).x, 0.5f * Time.deltaTime);
+				rot.x = Mathf.Lerp(rot.x, Quaternion.Euler(0, 0, 0).x, 0.5f * Time.deltaTime);
 				m_mainCam.GetComponent<Bloom>().bloomThreshhold = Mathf.Lerp(m_mainCam.GetComponent<Bloom>().bloomThreshhold,0,1.5f*Time.deltaTime);
 				m_mainCam.transform.localPosition = pos;
 				m_mainCam.transform.localRotation = rot;
@@ -701,8 +700,8 @@ public class UIManage : MonoBehaviour {
 			// playback.
 			if(index < actorattri.m_soundList.Count)
 			{
-				string path = "Assets/Endless Run/Audio/"+
-							  actorattri.m_soundList[index]+".mp3";
+				string path = "Audio/"+
+							  actorattri.m_soundList[index];
 				AudioSource source = m_actorSound.GetComponent<AudioSource>(); 
 				source.clip = (AudioClip)Resources.Load(path);//加载音效
 				source.Play();
@@ -713,10 +712,9 @@ public class UIManage : MonoBehaviour {
 
 	public void ResetAnimator()
 	{
-		// Stopping by name string does not stop a coroutine that was started from an IEnumerator,
-		// so repeated calls can run more than one wait at a time.
+		// Started by name, so that stopping by name ends the wait of an earlier call.
 		StopCoroutine ("WaitRoleAnimator");
-		StartCoroutine (WaitRoleAnimator ());
+		StartCoroutine ("WaitRoleAnimator");
 	}
 
 	public IEnumerator WaitRoleAnimator()

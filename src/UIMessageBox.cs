@@ -57,6 +57,7 @@ public class UIMessageBox : MonoBehaviour {
 		tmp.m_btnCancel.SetActive(false);
 		tmp.onOK = this.OnOk;
 		this.onOK = voidDel;
+		this.onCancel = null;
 	}
 
 	// 显示提示，有确定和取消两个按钮。
@@ -84,17 +85,20 @@ public class UIMessageBox : MonoBehaviour {
 		tmp.onCancel = OnCancel;
 		this.onDefine = voidDefine;
 		this.onCancel = voidCancel;
+		this.onOK = null;
 	}
 
 	/// <summary>
-	/// Each callback is cleared after it runs, so a second click cannot fire it twice.
+	/// Each callback is cleared before it runs, so a second click cannot fire it twice and a
+	/// dialog that the callback opens keeps its own callback.
 	/// </summary>
 	void OnOk()
 	{
 		m_MessageObj.SetActive (false);
 		if (onOK != null) {
-			onOK();
+			VoidDelegate ok = onOK;
 			onOK = null;
+			ok();
 		}
 	}
 
@@ -102,8 +106,9 @@ public class UIMessageBox : MonoBehaviour {
 	{
 		m_MessageObj.SetActive (false);
 		if (onDefine != null) {
-			onDefine();
+			VoidDelegate define = onDefine;
 			onDefine = null;
+			define();
 		}
 	}
 
@@ -111,27 +116,31 @@ public class UIMessageBox : MonoBehaviour {
 	{
 		m_MessageObj.SetActive (false);
 		if (onCancel != null) {
-			onCancel();
+			VoidDelegate cancel = onCancel;
 			onCancel = null;
+			cancel();
 		}
 	}
 
 	/// <summary>
 	/// The back key counts as cancel for confirm dialogs and as OK for single-button dialogs,
-	/// because each show fills only its own callbacks.
+	/// because each show fills its own callbacks and clears the other kind's; a dialog that the
+	/// cancel callback opens stays open.
 	/// </summary>
 	void OnReturn()
 	{
 		m_MessageObj.SetActive(false);
 		if(onCancel!=null)
 		{
-			onCancel();
-			onCancel = null;				
+			VoidDelegate cancel = onCancel;
+			onCancel = null;
+			cancel();
 		}
-		if(onOK!=null)
+		else if(onOK!=null)
 		{
-			onOK();
+			VoidDelegate ok = onOK;
 			onOK = null;
+			ok();
 		}
 	}
 }

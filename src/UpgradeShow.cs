@@ -162,8 +162,8 @@ public class UpgradeShow : MonoBehaviour {
 		}
 		
 		/// <summary>
-		/// Pets can add up to seven rows, but m_info holds three, so more than three rising stats
-		/// would index past the list.
+		/// Pets can add up to seven rows, but m_info holds three, so only the first three rising
+		/// stats are shown.
 		/// </summary>
 		public void SetSprite( PetType pt, int level, bool isFull ) {
 				PetInfo preAttrib = PetData.GetPetInfoByTypeAndLv( pt, level );
@@ -223,7 +223,7 @@ public class UpgradeShow : MonoBehaviour {
 						for( int i = 0; i < 3; i++ ) {
 								m_info[i].SetActive( false );
 						}
-						for( int i = 0; i < ts.Count; i++ ) {
+						for( int i = 0; i < ts.Count && i < m_info.Count; i++ ) {
 								m_info[i].SetActive(true);
 								m_info[i].GetComponent<NumAddPanel>().SetTitle(ts[i]);
 								m_info[i].GetComponent<NumAddPanel>().SetNum( prens[i], lens[i]);

@@ -91,7 +91,8 @@ public class OnlineTests : IDisposable
 		Assert.Equal(new[] { "3" }, Play.Texts(p.Out, "first_guy"));
 		Assert.Matches("end_time \"[0-9:]+\"", p.Out);
 		Assert.Single(Regex.Matches(p.Out, "btnShare_ \\(click\\)"));
-		Assert.Contains("Social: share to WEIXIN_CIRCLE: 我在排行榜排第3名！", p.Err);
+		// The share carries the screenshot taken while the button was hidden.
+		Assert.Matches("Social: share to WEIXIN_CIRCLE: 我在排行榜排第3名！ \\[.*/Sceenshot\\.png\\]", p.Err);
 	}
 
 	[Fact]

@@ -17,9 +17,11 @@ namespace UnityEngine {
 		public static NetworkReachability internetReachability =>
 			Engine.offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
-		// No renderer: the screenshot file (beside the prefs file) holds a 1x1 image.
+		// The device's data folder: the one holding the prefs file.
+		public static string persistentDataPath => Path.GetDirectoryName(Path.GetFullPath(Engine.prefsPath));
+		// No renderer: the screenshot file (in persistentDataPath, as on a device) holds a 1x1 image.
 		public static void CaptureScreenshot(string filename) {
-			File.WriteAllBytes(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Engine.prefsPath)), filename), Convert.FromBase64String(
+			File.WriteAllBytes(Path.Combine(persistentDataPath, filename), Convert.FromBase64String(
 				"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
 		}
 	}
