@@ -94,17 +94,20 @@ public class AnimationManager : MonoBehaviour
 			clothsAnimator.SetBool ("isCrazy", Controller.instace != null ? Controller.instace.isCrazying : false);
 		}
 		// The layer-0 state decides the rest of the frame. Flying keeps all animators at run speed
-		// and the aircraft shown; any other state hides the aircraft.
+		// unless paused, and the aircraft shown; any other state hides the aircraft.
 		AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
 		if (state.IsName ("Fly")) {
 			Controller.instace.isRoll = false;
-			speed_Run = GameAttribute.gameAttribute.speed/default_Speed_Run * run.speedAnimation;
-			animator.speed = speed_Run;
-			if(hatAnimator != null) {
-				hatAnimator.speed = speed_Run;
-			}
-			if(clothsAnimator != null) {
-				clothsAnimator.speed = speed_Run;
+			// A speed of 0 means StopAnimation has paused the character, as in Run below.
+			if(animator.speed > 0) {
+				speed_Run = GameAttribute.gameAttribute.speed/default_Speed_Run * run.speedAnimation;
+				animator.speed = speed_Run;
+				if(hatAnimator != null) {
+					hatAnimator.speed = speed_Run;
+				}
+				if(clothsAnimator != null) {
+					clothsAnimator.speed = speed_Run;
+				}
 			}
 			m_runTime = 0;
 			if(aircraftObj != null && !aircraftObj.activeSelf){

@@ -82,9 +82,9 @@ public class DropData {
             for (int i = 0; i < di.m_item.Count; ++i)
             {
                 rateMax += di.m_rate[i];
-                // Uses >=, so a draw equal to a running total picks that entry. With rates 10 and
-                // 20 (total 30), draws 0 to 10 give item 0 and 11 to 29 give item 1.
-                if (rateMax >= rate)
+                // A draw below the running total picks that entry. With rates 10 and 20 (total 30),
+                // draws 0 to 9 give item 0 and 10 to 29 give item 1.
+                if (rateMax > rate)
                 {
                     // The int overload also leaves out the maximum, so the count falls in min to
                     // max-1, or equals min when the two are the same.

@@ -74,7 +74,7 @@ public class Floor : MonoBehaviour
     {
         if (pm_ != null)
         {
-            this.pm_.waypoints[0].position.Set(x, y, z);
+            this.pm_.waypoints[0].position = new Vector3(x, y, z);
         }
         else
         {
@@ -85,7 +85,7 @@ public class Floor : MonoBehaviour
     {
         if (pm_ != null)
         {
-            this.pm_.waypoints[0].rotation.Set(x, y, z, w);
+            this.pm_.waypoints[0].rotation = new Quaternion(x, y, z, w);
         }
         else
         {

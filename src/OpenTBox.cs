@@ -79,8 +79,8 @@ public class OpenTBox : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Each finished tween calls FlyItem again, so rewards go out one after another; an id of -1
-    /// halts the chain.
+    /// Each finished tween calls EndAllAnimation, which flies the next one, so rewards go out one
+    /// after another; an id of -1 halts the chain.
     /// </summary>
     void FlyItem()
     {
@@ -93,10 +93,9 @@ public class OpenTBox : MonoBehaviour {
             pos.Set(startobj.transform.localPosition.x, startobj.transform.localPosition.y, startobj.transform.localPosition.z);
             tween.from.Set(startobj.transform.localPosition.x, startobj.transform.localPosition.y, startobj.transform.localPosition.z);
             tween.Play(true);
-            tween.SetOnFinished(FlyItem);
-            // Runs after FlyItem on the same finish, so a tween that ends the list sets
+            // The finish flies the next icon, or, when this one ends the list, sets
             // isEndAllAnimation to true.
-            tween.AddOnFinished(EndAllAnimation);
+            tween.SetOnFinished(EndAllAnimation);
             ++fly;
         }
     }

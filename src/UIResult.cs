@@ -89,9 +89,11 @@ public class UIResult : MonoBehaviour
         if (m_isCoinCp)
         {
             int lastnum = (int)GameAttribute.gameAttribute.m_coinAdd.AllAdd();
+            // The coins count up last, so their end ends the show once.
             if (NumberAddEffect(ref coin, lastnum, m_txtCoins, m_coinAddper))
             {
-
+                m_isCoinCp = false;
+                OnSkip();
             }
         }
     }
@@ -103,9 +105,11 @@ public class UIResult : MonoBehaviour
     /// <param name="lastNum">改变的最终值</param>
     bool NumberAddEffect(ref int baseNum, int lastNum, UILabel lable, int add)
     {
+        // As SetResult and OnSkip write them: coins with a plus sign, the score without.
+        string format = lable == m_txtCoins ? "+{0}" : "{0}";
         if (baseNum < lastNum)
         {
-            lable.text = string.Format("+{0}", baseNum);
+            lable.text = string.Format(format, baseNum);
             int newadd = (int)(add * Time.deltaTime);
             baseNum += (newadd <= 0 ? 1 : newadd);
             return false;
@@ -113,6 +117,7 @@ public class UIResult : MonoBehaviour
         else
         {
             baseNum = lastNum;
+            lable.text = string.Format(format, baseNum);
             return true;
         }
     }
@@ -277,7 +282,7 @@ public class UIResult : MonoBehaviour
         // The shared text and URL use the total including bonuses, not the running count shown on
         // screen.
         var shareString = string.Format(Localization.Get("sharesocre"), (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd());
-        Social.SetTargetUrl("http://share.example/rungame/wechat.php?title=" + shareString);
+        Social.SetTargetUrl("http://share.example/rungame/wechat.php?title=" + Uri.EscapeDataString(shareString));
         Social.DirectShare(Platform.WEIXIN_CIRCLE, shareString, string.Empty, sd);
 
         m_btnShare.SetActive(true);

@@ -27,6 +27,7 @@ public class Useitem : MonoBehaviour {
 	
 		public void SetSliderValue( float value ) {
 				m_slider.GetComponent<UISlider>().value = value;
+				m_useTime = value;
 		}
 	
 		public float GetSliderValue() {

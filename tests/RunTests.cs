@@ -125,6 +125,19 @@ public class RunTests
 	}
 
 	[Fact]
+	public void LongRunBoxFliesIconsOneByOneAndResultsCountUpToTheRecord()
+	{
+		// Past 3000 m the box holds at least coins, a magnet and a part; the score pet adds 5% to count up.
+		Play p = Play.Run(Start + "wait 310;" + Die + "click m_btnClose;wait 2.4;show UI Root/UIPlayManage/m_openTBox;wait 9;"
+			+ "click UI Root/UIPlayManage/m_openTBox/m_btnDefine;wait 8;show UI Root/UIPlayManage/m_result", Install("curPet 1"));
+		// 1 s to open, 0.7 s before the first flight of 0.5 s: the first icon has landed, only the second flies.
+		Assert.Equal(2, Regex.Matches(p.Out, "m_openTBox/item_icon\\d+ \\[").Count);
+		// Counted up on its own: the score shown is the record kept, and the confirm button is there.
+		Assert.Equal(Play.With(p.Prefs, () => PlayerData.historyHigh), Num(p.Out, "m_result/m_txtScore"));
+		Assert.Contains("m_result/m_btnDefine (click)", p.Out);
+	}
+
+	[Fact]
 	public void FirstRunShowsGuideHintsThatCloseOnTheRightInput()
 	{
 		string guide = "UI Root/UIPlayManage/GameGuide(Clone)", ui = "UI Root/UIPlayManage";
