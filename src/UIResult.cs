@@ -82,7 +82,7 @@ public class UIResult : MonoBehaviour
             int lastnum = (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd();
             if (NumberAddEffect(ref score, lastnum, m_txtScore, m_scoreAddper))
             {
-
+                m_isSocreCp = false;
             }
         }
 
