@@ -384,15 +384,15 @@ public class ActorSaveInfo
             ActorSaveData data = new ActorSaveData();
             string str = string.Format("actor{0}:Type", index);
             str = string.Format("actor{0}:Level", index);
-            int intlevel = (int)EncDecData.GetInt(str, 1);
+            int intlevel = EncDecData.GetInt(str, 1);
             str = string.Format("actor{0}:hat", index);
-            int intHat = (int)EncDecData.GetInt(str, 1);
+            int intHat = EncDecData.GetInt(str, 1);
             str = string.Format("actor{0}:cloth", index);
-            int intCloth = (int)EncDecData.GetInt(str, 1);
+            int intCloth = EncDecData.GetInt(str, 1);
             str = string.Format("actor{0}:ornament", index);
-            int intOrnament = (int)EncDecData.GetInt(str, 1);
+            int intOrnament = EncDecData.GetInt(str, 1);
             str = string.Format("actor{0}:isUnlock", index);
-            int intIsUnlock = (int)EncDecData.GetInt(str, 0);
+            int intIsUnlock = EncDecData.GetInt(str, 0);
             bool boolIsUnlock = intIsUnlock > 0 ? true : false;
             // Actor 0 counts as unlocked while it is still at level 1, so a new save always has a
             // usable actor.
