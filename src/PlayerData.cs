@@ -211,7 +211,7 @@ public class PlayerData {
 	}
 	
 	public static int actor_index {
-		get { return EncDecData.GetInt("SelectActorIndex", (int)0);}
+		get { return EncDecData.GetInt("SelectActorIndex", 0);}
 		set	{ EncDecData.SetInt ("SelectActorIndex",value); }
 	}
 
