@@ -83,7 +83,7 @@ public class UIGamePlay : MonoBehaviour {
 		{
 			m_startItem.GetComponent<ItemIcon>().SetItem("button_r_orange", nItemInfo.num);
 		}
-		guideObj = (GameObject)NGUITools.AddChild(this.gameObject.transform.parent.gameObject,Resources.Load<GameObject>("Prefabs/UI/GameGuide"));
+		guideObj = NGUITools.AddChild(this.gameObject.transform.parent.gameObject,Resources.Load<GameObject>("Prefabs/UI/GameGuide"));
 		if(GameAttribute.gameAttribute.isNewGuideLines)
 		{
 			m_isUseCrazy = false;
