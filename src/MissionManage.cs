@@ -160,8 +160,7 @@ public class MissionManage
 			}
 			else
 			{
-				int temp = (int)GameAttribute.gameAttribute.m_coinAdd.AllAdd() + m_curTask.m_curNum;
-				m_curTask.m_curNum = temp;
+				m_curTask.m_curNum = (int)GameAttribute.gameAttribute.m_coinAdd.AllAdd() + m_curTask.m_curNum;
 			}
 		}
 	}
@@ -180,8 +179,7 @@ public class MissionManage
 			}
 			else
 			{
-				int temp = (int)GameAttribute.gameAttribute.distance + m_curTask.m_curNum;
-				m_curTask.m_curNum = temp;
+				m_curTask.m_curNum = (int)GameAttribute.gameAttribute.distance + m_curTask.m_curNum;
 			}
 		}
 	}
@@ -224,8 +222,7 @@ public class MissionManage
 			}
 			else
 			{
-				int temp = (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd() + m_curTask.m_curNum;
-				m_curTask.m_curNum = temp;
+				m_curTask.m_curNum = (int)GameAttribute.gameAttribute.m_scoreAdd.AllAdd() + m_curTask.m_curNum;
 			}
 		}
 	}
