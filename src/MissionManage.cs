@@ -44,13 +44,13 @@ public class MissionManage
 	/// 生成任务供解锁
 	public static void GenerateTask()
 	{
-		int temp = m_curTask.m_taskID;
+		int curTaskID = m_curTask.m_taskID;
 
 		for(int i = 0;i < TaskMaxNum;i ++)
 		{
-			if(i == m_curTask.m_index && temp > 0)
+			if(i == m_curTask.m_index && curTaskID > 0)
 			{
-				m_taskList[m_curTask.m_index] = temp;
+				m_taskList[m_curTask.m_index] = curTaskID;
 			}
 			else
 			{
