@@ -110,13 +110,13 @@ public class UIGamePlay : MonoBehaviour {
 		ta.from = 1f;
 		ta.to = 0f;
 		ta.Play(true);
-		ta.SetOnFinished(TurnOnFlash);
+		ta.SetOnFinished(TurnOffFlash);
 		flashObj.SetActive(true);
 		
 		StartCoroutine(UpdateFlashPos());
 	}
 	
-	void TurnOnFlash()
+	void TurnOffFlash()
 	{
 		flashObj.SetActive(false);
 	}
