@@ -109,9 +109,9 @@ public class UIPlayManage : MonoBehaviour
 		m_buyCrazyUI.gameObject.SetActive(false);
 		if(isShow){
 			// The record only goes up: a run scoring below historyHigh leaves it unchanged.
-			int m_historyHigh = (int)(GameAttribute.gameAttribute.m_scoreAdd.AllAdd());
-			if(m_historyHigh > PlayerData.historyHigh){
-				PlayerData.historyHigh = m_historyHigh;
+			int score = (int)(GameAttribute.gameAttribute.m_scoreAdd.AllAdd());
+			if(score > PlayerData.historyHigh){
+				PlayerData.historyHigh = score;
 			}
 
 			// Coins are added every time this is called with true, so calling it twice for one run
