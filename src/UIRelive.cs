@@ -189,10 +189,10 @@ public class UIRelive : MonoBehaviour {
 		for(int i = 0; i < rangeReward.Count; i++){
 			ItemInfo item = ItemData.GetItemInfoByID(rangeReward[i].m_itemid);
 			if(item != null){
-				ItemRecord isdel = new ItemRecord(rangeReward[i].m_itemid, rangeReward[i].m_num);
-				if(isdel != null){
+				ItemRecord reward = new ItemRecord(rangeReward[i].m_itemid, rangeReward[i].m_num);
+				if(reward != null){
 					m_treasureBoxNum ++;
-					AddTreasureItemToList(isdel);
+					AddTreasureItemToList(reward);
 				}
 			}
 		}
