@@ -57,7 +57,7 @@ public class UIRelive : MonoBehaviour {
 			num++;
 		}
 
-		if((int)PlayerData.m_selectGame != 0){
+		if(PlayerData.m_selectGame != GameType.Game_Type_AllPk){
 			m_objReward.SetActive(true);
 			m_objMatch.SetActive(false);
 			m_objChampion.SetActive(false);
