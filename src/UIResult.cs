@@ -138,8 +138,8 @@ public class UIResult : MonoBehaviour
 
         // There are two separate lists holding the same icons, so the score and coin effects each
         // get their own list instead of sharing one.
-        List<string> target1 = new List<string>();
-        List<string> target2 = new List<string>();
+        List<string> scoreIcons = new List<string>();
+        List<string> coinIcons = new List<string>();
 
         foreach (var item in PlayerData.m_useActorList)
         {
@@ -148,16 +148,16 @@ public class UIResult : MonoBehaviour
                 ActorAttribute attri = PlayerData.GetActorInfoByType(item.actorType);
                 if (attri != null)
                 {
-                    target1.Add(attri.m_icon);
-                    target2.Add(attri.m_icon);
+                    scoreIcons.Add(attri.m_icon);
+                    coinIcons.Add(attri.m_icon);
                 }
 
             }
         }
-        m_actorScore.GetComponent<ResultEffect>().SetInfo((int)scoreAdd.m_actor, target1);
+        m_actorScore.GetComponent<ResultEffect>().SetInfo((int)scoreAdd.m_actor, scoreIcons);
         m_petCoin.GetComponent<ResultEffect>().SetInfo((int)coinsAdd.m_pet, null);
         m_equipCoin.GetComponent<ResultEffect>().SetInfo((int)coinsAdd.m_equip, null);
-        m_actorCoin.GetComponent<ResultEffect>().SetInfo((int)coinsAdd.m_actor, target2);
+        m_actorCoin.GetComponent<ResultEffect>().SetInfo((int)coinsAdd.m_actor, coinIcons);
 
         // Only the pet score effect is started here. The other effects are expected to follow in
         // sequence from it.
