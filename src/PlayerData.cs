@@ -736,15 +736,15 @@ public class PlayerData {
 	}
 
 	public static void SetPetIsUnlock(PetType pt, bool isUnlock) {
-		PetSaveData at = PlayerData.m_petListInfo[(int)pt];
-		at.isUnlock = isUnlock;
-		PlayerData.m_petListInfo[(int)pt] = at;
+		PetSaveData petSave = PlayerData.m_petListInfo[(int)pt];
+		petSave.isUnlock = isUnlock;
+		PlayerData.m_petListInfo[(int)pt] = petSave;
 	}
 	
 	public static void SetPetLevel(PetType pt, int level) {
-		PetSaveData at = PlayerData.m_petListInfo[(int)pt];
-		at.level = level;
-		PlayerData.m_petListInfo[(int)pt] = at;
+		PetSaveData petSave = PlayerData.m_petListInfo[(int)pt];
+		petSave.level = level;
+		PlayerData.m_petListInfo[(int)pt] = petSave;
 	}
 	public static void SetCurUsePet(PetType pt)
 	{
