@@ -306,18 +306,18 @@ public class PlayerData {
 		Texture nudeTex = oldTex[index];
 		
 		// A model with no Animator is left untouched.
-		Animator[] anim0 = gb.GetComponentsInChildren<Animator>();
-		if (anim0.Length <= 0) {
+		Animator[] animators = gb.GetComponentsInChildren<Animator>();
+		if (animators.Length <= 0) {
 			return;
 		}
 
-		for(int i = 0;i < anim0.Length;i++)
+		for(int i = 0;i < animators.Length;i++)
 		{
 			// Costume instances are the only animators whose names contain "02", so at most one
 			// old costume is removed before a new one is added.
-			if (anim0[i].name.Contains("02")) {
-				anim0[i].gameObject.transform.parent = null;
-				GameObject.DestroyObject(anim0[i].gameObject);
+			if (animators[i].name.Contains("02")) {
+				animators[i].gameObject.transform.parent = null;
+				GameObject.DestroyObject(animators[i].gameObject);
 				break;
 			}
 		}
@@ -358,27 +358,27 @@ public class PlayerData {
 		}
 		
 		if (anim_obj != null) {
-			anim_obj.GetComponent<Animator>().speed = anim0[0].speed;
+			anim_obj.GetComponent<Animator>().speed = animators[0].speed;
 		}
 		
 		// Animators are gathered again so the new costume is included, and every one restarts Idle
 		// at time 0 to keep the parts in sync.
-		anim0 = gb.GetComponentsInChildren<Animator>();
-		for(int i = 0;i < anim0.Length;i++)
+		animators = gb.GetComponentsInChildren<Animator>();
+		for(int i = 0;i < animators.Length;i++)
 		{
-			anim0[i].Play("Idle", 0, 0f);
+			animators[i].Play("Idle", 0, 0f);
 		}
 		
 		// The render list is rebuilt because the set of SkinnedMeshRenderers changed. Each copies
 		// the alpha of the first renderer so a fade applies evenly to old and new parts.
 		UIManage.instance.m_renderList[index] = null;
-		SkinnedMeshRenderer[] sr0 = gb.GetComponentsInChildren<SkinnedMeshRenderer>();
-		UIManage.instance.m_renderList[index] = new SkinnedMeshRenderer[sr0.Length];
+		SkinnedMeshRenderer[] renderers = gb.GetComponentsInChildren<SkinnedMeshRenderer>();
+		UIManage.instance.m_renderList[index] = new SkinnedMeshRenderer[renderers.Length];
 		for (int i=0; i<UIManage.instance.m_renderList[index].Length; i++) {
-			UIManage.instance.m_renderList[index][i]=sr0[i];		
-			Color color = sr0[i].material.color;
-			color.a = sr0[0].material.color.a;
-			sr0[i].material.color = color;
+			UIManage.instance.m_renderList[index][i]=renderers[i];		
+			Color color = renderers[i].material.color;
+			color.a = renderers[0].material.color.a;
+			renderers[i].material.color = color;
 		}
 
 		UIManage.instance.ResetAnimator();
@@ -389,18 +389,18 @@ public class PlayerData {
 		GameObject gb = UIManage.instance.m_roleModel[index];
 		GameObject anim_obj = null;		
 		
-		Animator[] anim0 = gb.GetComponentsInChildren<Animator>();
-		if (anim0.Length <= 0) {
+		Animator[] animators = gb.GetComponentsInChildren<Animator>();
+		if (animators.Length <= 0) {
 			return;
 		}
 
-		for(int i = 0;i < anim0.Length;i++)
+		for(int i = 0;i < animators.Length;i++)
 		{
 			// Hat instances are named with "01", which keeps them apart from the "02" costumes so
 			// replacing one does not remove the other.
-			if (anim0[i].name.Contains("01")) {
-				anim0[i].gameObject.transform.parent = null;
-				GameObject.DestroyObject(anim0[i].gameObject);
+			if (animators[i].name.Contains("01")) {
+				animators[i].gameObject.transform.parent = null;
+				GameObject.DestroyObject(animators[i].gameObject);
 				break;
 			}
 		}
@@ -419,23 +419,23 @@ public class PlayerData {
 			anim_obj.GetComponent<Animator>().runtimeAnimatorController = gb.GetComponent<Animator>().runtimeAnimatorController;
 		}
 		
-		anim0 = gb.GetComponentsInChildren<Animator>();
-		for(int i = 0;i < anim0.Length;i++)
+		animators = gb.GetComponentsInChildren<Animator>();
+		for(int i = 0;i < animators.Length;i++)
 		{
-			anim0[i].Play("Idle", 0, 0f);
+			animators[i].Play("Idle", 0, 0f);
 		}
 		if (anim_obj != null) {
-			anim_obj.GetComponent<Animator>().speed = anim0[0].speed;
+			anim_obj.GetComponent<Animator>().speed = animators[0].speed;
 		}
 		
 		UIManage.instance.m_renderList[index] = null;
-		SkinnedMeshRenderer[] sr0 = gb.GetComponentsInChildren<SkinnedMeshRenderer>();
-		UIManage.instance.m_renderList[index] = new SkinnedMeshRenderer[sr0.Length];
+		SkinnedMeshRenderer[] renderers = gb.GetComponentsInChildren<SkinnedMeshRenderer>();
+		UIManage.instance.m_renderList[index] = new SkinnedMeshRenderer[renderers.Length];
 		for (int i=0; i<UIManage.instance.m_renderList[index].Length; i++) {
-			UIManage.instance.m_renderList[index][i]=sr0[i];		
-			Color color = sr0[i].material.color;
-			color.a = sr0[0].material.color.a;
-			sr0[i].material.color = color;
+			UIManage.instance.m_renderList[index][i]=renderers[i];		
+			Color color = renderers[i].material.color;
+			color.a = renderers[0].material.color.a;
+			renderers[i].material.color = color;
 		}
 		UIManage.instance.ResetAnimator();
 	}	
