@@ -216,7 +216,7 @@ public class PlayerData {
 	}
 
 	public static int m_curUsePet{
-		get { return EncDecData.GetInt ("curPet", 9); }
+		get { return EncDecData.GetInt ("curPet", (int)PetType.Pet_Type_None); }
 		set { EncDecData.SetInt ("curPet",value); }
 	}
 
