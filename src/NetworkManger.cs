@@ -203,14 +203,14 @@ public class NetworkManger : MonoBehaviour {
 
 				if (str != string.Empty) {
 					string[] lst = str.Split(',');
-					int[] tasklst = new int[lst.Length];
+					int[] signuplst = new int[lst.Length];
 					for(int i = 0 ; i < lst.Length ; i ++){
-						if(!int.TryParse(lst[i],out tasklst[i])){
-							tasklst[i] = -1;
+						if(!int.TryParse(lst[i],out signuplst[i])){
+							signuplst[i] = -1;
 							break;
 						}
 					}
-					on_signuplst(tasklst);
+					on_signuplst(signuplst);
 				} else {
 					on_signuplst(null);
 				}
@@ -239,14 +239,14 @@ public class NetworkManger : MonoBehaviour {
 				
 				if (str != string.Empty) {
 					string[] lst = str.Split(',');
-					int[] tasklst = new int[lst.Length];
+					int[] signuplst = new int[lst.Length];
 					for(int i = 0 ; i < lst.Length ; i ++){
-						if(!int.TryParse(lst[i],out tasklst[i])){
-							tasklst[i] = -1;
+						if(!int.TryParse(lst[i],out signuplst[i])){
+							signuplst[i] = -1;
 							break;
 						}
 					}
-					on_signuplst(tasklst);
+					on_signuplst(signuplst);
 				} else {
 					on_signuplst(null);
 				}
