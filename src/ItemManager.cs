@@ -52,9 +52,9 @@ public class ItemSaveInfo
             int type = PlayerPrefs.GetInt(key, index);
             key = string.Format("Item{0}:Level", index);
             // Missing keys give level 1 and count 0, the same as ItemSaveData's field defaults.
-            int level = PlayerPrefs.GetInt(key, (int)1);
+            int level = PlayerPrefs.GetInt(key, 1);
             key = string.Format("Item{0}:Num", index);
-            int num = PlayerPrefs.GetInt(key, (int)0);
+            int num = PlayerPrefs.GetInt(key, 0);
             // The type is cast from the index, so slot 2 always holds (ItemType)2.
             data.itemType = (ItemType)index;
             data.level = level;
@@ -74,9 +74,9 @@ public class ItemSaveInfo
             string key = string.Format("Item{0}:Type", index);
             PlayerPrefs.SetInt(key, (int)m_itemList[index].itemType);
             key = string.Format("Item{0}:Level", index);
-            PlayerPrefs.SetInt(key, (int)m_itemList[index].level);
+            PlayerPrefs.SetInt(key, m_itemList[index].level);
             key = string.Format("Item{0}:Num", index);
-            PlayerPrefs.SetInt(key, (int)m_itemList[index].num);
+            PlayerPrefs.SetInt(key, m_itemList[index].num);
         }
     }
 }
