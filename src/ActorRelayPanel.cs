@@ -188,8 +188,8 @@ public class ActorRelayPanel : MonoBehaviour
             {
                 // Integer division, e.g. 1000 / 10 gives 100 diamonds; any remainder is dropped.
                 cost = costRelay / PlayerData.coinChangeDiamondRate;
-                string url = string.Format(Localization.Get("nocoinbuyrelay"), cost);
-                UIMessageBox.instance.ShowMessageBoxOKCancel(url, "text_ok", "text_cancel", UseDiamondBuyRelay);
+                string msg = string.Format(Localization.Get("nocoinbuyrelay"), cost);
+                UIMessageBox.instance.ShowMessageBoxOKCancel(msg, "text_ok", "text_cancel", UseDiamondBuyRelay);
 
                 // The pay panel opens together with the message box, without waiting for the
                 // player's answer.
@@ -261,18 +261,18 @@ public class ActorRelayPanel : MonoBehaviour
         SoundManager.instance.PlayingSound("ok");
         ActorSaveData info = PlayerData.m_actorListInfo[(int)m_actorRelive.actorType];
         ActorAttribute attribute = PlayerData.GetActorInfoByType(m_actorRelive.actorType);
-        string buyurl = string.Empty;
+        string buyMsg = string.Empty;
         if (attribute.m_buyType == CostType.Cost_Type_Coins)
         {
-            buyurl = string.Format(Localization.Get("coinBuy"), Localization.Get(attribute.m_name), attribute.m_buyCost);
+            buyMsg = string.Format(Localization.Get("coinBuy"), Localization.Get(attribute.m_name), attribute.m_buyCost);
         }
         else if (attribute.m_buyType == CostType.Cost_Type_Diamond)
         {
-            buyurl = string.Format(Localization.Get("diamondBuy"), Localization.Get(attribute.m_name), attribute.m_buyCost);
+            buyMsg = string.Format(Localization.Get("diamondBuy"), Localization.Get(attribute.m_name), attribute.m_buyCost);
         }
-        if (buyurl != string.Empty)
+        if (buyMsg != string.Empty)
         {
-            UIMessageBox.instance.ShowMessageBoxOKCancel(buyurl, "text_ok", "text_cancel", BuyCallBack);
+            UIMessageBox.instance.ShowMessageBoxOKCancel(buyMsg, "text_ok", "text_cancel", BuyCallBack);
         }
     }
     /// <summary>
