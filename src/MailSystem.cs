@@ -52,8 +52,7 @@ public class MailSystem : MonoBehaviour
 		if(json != string.Empty)
 		{
 			
-			string s_json = json;
-			MailList ml =SimpleJson.SimpleJson.DeserializeObject<MailList>(s_json);
+			MailList ml =SimpleJson.SimpleJson.DeserializeObject<MailList>(json);
 			all_mail.AddRange(ml);
 		}
 		string many_mail = SimpleJson.SimpleJson.SerializeObject(all_mail).Trim();
@@ -78,8 +77,7 @@ public class MailSystem : MonoBehaviour
 		if(json != string.Empty)
 		{
 			
-			string s_json = json;
-			MailList ml =SimpleJson.SimpleJson.DeserializeObject<MailList>(s_json);
+			MailList ml =SimpleJson.SimpleJson.DeserializeObject<MailList>(json);
 			all_mail.AddRange(ml);
 		}
 		foreach( CMail m in all_mail)
@@ -105,7 +103,7 @@ public class MailSystem : MonoBehaviour
 
 		mailboxInst.title_.text = title;
 
-		mailboxInst.time_out_val = new System.TimeSpan((long)(timeout*(float)10000000.0f));
+		mailboxInst.time_out_val = new System.TimeSpan((long)(timeout*10000000.0f));
 
 		mailboxInst.reward_item = rewarditem;
 

@@ -18,7 +18,7 @@ public class Mailinstance : MonoBehaviour
     }
     void Update()
     {
-		time_out_val = time_out_val -new System.TimeSpan((long)(Time.deltaTime*(float)10000000.0f));
+		time_out_val = time_out_val -new System.TimeSpan((long)(Time.deltaTime*10000000.0f));
 		string time_s = "";
 		if(time_out_val.Hours >0)
 		{
