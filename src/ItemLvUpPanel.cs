@@ -25,11 +25,8 @@ public class ItemLvUpPanel : MonoBehaviour {
     public void SetItem(ItemType it,bool islvBef)
     {
 
-        ItemSaveData isd = null;
-        {
-            // Indexes by the enum value, so the list must have an entry for every type.
-            isd = PlayerData.m_itemListInfo[(int)it];
-        }
+        // Indexes by the enum value, so the list must have an entry for every type.
+        ItemSaveData isd = PlayerData.m_itemListInfo[(int)it];
         if (isd != null)
         {
             ItemInfo ii = ItemData.GetItemInfoByTypeAndLv(it, isd.level);
@@ -71,10 +68,7 @@ public class ItemLvUpPanel : MonoBehaviour {
     public void SetSprite(PetType pt, bool islvBef)
     {
  
-        PetSaveData psd = null;
-        {
-            psd = PlayerData.m_petListInfo[(int)pt];
-        }
+        PetSaveData psd = PlayerData.m_petListInfo[(int)pt];
         if (psd != null)
         {
             PetInfo pi = PetData.GetPetInfoByTypeAndLv(pt, psd.level);
