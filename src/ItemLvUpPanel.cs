@@ -41,12 +41,12 @@ public class ItemLvUpPanel : MonoBehaviour {
                 if (!islvBef && !PlayerData.IsItemTopLevelByType(it))
                 {
                     lv++;
-                    ItemInfo ii1 = ItemData.GetItemInfoByTypeAndLv(it, lv);
-                    if (ii1 != null)
+                    ItemInfo iiNext = ItemData.GetItemInfoByTypeAndLv(it, lv);
+                    if (iiNext != null)
                     {
                         // When no next-level entry exists, the level number still goes up but the
                         // text stays at the current level.
-                        info = string.Format(Localization.Get(ii1.m_tip), ii1.m_properyValue1);
+                        info = string.Format(Localization.Get(iiNext.m_tip), iiNext.m_properyValue1);
                     }
                 }
 
@@ -82,10 +82,10 @@ public class ItemLvUpPanel : MonoBehaviour {
                 if (!islvBef && !PlayerData.IsPetTopLevelByType(pt))
                 {
                     lv++;
-                    PetInfo pi1 = PetData.GetPetInfoByTypeAndLv(pt, lv);
-                    if (pi1 != null)
+                    PetInfo piNext = PetData.GetPetInfoByTypeAndLv(pt, lv);
+                    if (piNext != null)
                     {
-                        tips = PetData.GetPetTip(pi1);
+                        tips = PetData.GetPetTip(piNext);
                     } 
                 }
 
