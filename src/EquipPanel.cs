@@ -576,7 +576,7 @@ public class EquipPanel : MonoBehaviour {
     public void AutoMerge()
     {
         MergeInfo mi = MergeItemData.GetMergeInfoByItemID(m_equipID);
-        PackageItem pi1 = PlayerData.GetPackItem(m_equipType, m_equipID);
+        PackageItem equipItem = PlayerData.GetPackItem(m_equipType, m_equipID);
 
         do
         {
@@ -611,9 +611,9 @@ public class EquipPanel : MonoBehaviour {
                 if (flag == true)
                 {
                     int hasNum = 0;
-                    pi1 = PlayerData.GetPackItem(m_equipType, m_equipID);
-                    if (pi1 != null)
-                        hasNum = pi1.itemNum;
+                    equipItem = PlayerData.GetPackItem(m_equipType, m_equipID);
+                    if (equipItem != null)
+                        hasNum = equipItem.itemNum;
                     PlayerData.SetPackItem(m_equipType, m_equipID, hasNum + 1);
                     // Material counts can reach zero but are still written back to the pack.
                     pi.itemNum -= mi.m_stuffNum1;
