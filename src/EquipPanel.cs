@@ -332,10 +332,10 @@ public class EquipPanel : MonoBehaviour {
         if (m_equipID != lastEquipID)
         {
             string tip = string.Empty;
-            ItemInfo mi = ItemData.GetItemInfoByID(m_equipID);
+            ItemInfo ii = ItemData.GetItemInfoByID(m_equipID);
             tip += Localization.Get("tryonsuc");
 
-            tip = string.Format(tip, Localization.Get(mi.m_name));
+            tip = string.Format(tip, Localization.Get(ii.m_name));
             UIJumpText.instance.ShowJumpText(tip);
             SoundManager.instance.PlayingSound("success");
         }
@@ -484,29 +484,29 @@ public class EquipPanel : MonoBehaviour {
         if (m_equipID != lastEquipID)
         {
             string tip = string.Empty;
-            ItemInfo mi = ItemData.GetItemInfoByID(m_equipID);
+            ItemInfo ii = ItemData.GetItemInfoByID(m_equipID);
             tip += Localization.Get("dresssuc");
 
-            tip = string.Format(tip, Localization.Get(mi.m_name));
+            tip = string.Format(tip, Localization.Get(ii.m_name));
             tip += "\n";
             // The first property is shown when the item has one (a negative property means none);
             // the second and third only when their value is above 0.
-            if (mi.m_propery1 >= 0)
+            if (ii.m_propery1 >= 0)
             {
-                tip += Localization.Get(ItemData.strPropertyType[(int)mi.m_propery1]);
-                tip = string.Format(tip, mi.m_properyValue1);
+                tip += Localization.Get(ItemData.strPropertyType[(int)ii.m_propery1]);
+                tip = string.Format(tip, ii.m_properyValue1);
             }
-            if (mi.m_properyValue2 > 0)
+            if (ii.m_properyValue2 > 0)
             {
                 tip += "\n";
-                tip += Localization.Get(ItemData.strPropertyType[(int)mi.m_propery2]);
-                tip = string.Format(tip, mi.m_properyValue2);
+                tip += Localization.Get(ItemData.strPropertyType[(int)ii.m_propery2]);
+                tip = string.Format(tip, ii.m_properyValue2);
             }
-            if (mi.m_properyValue3 > 0)
+            if (ii.m_properyValue3 > 0)
             {
                 tip += "\n";
-                tip += Localization.Get(ItemData.strPropertyType[(int)mi.m_propery3]);
-                tip = string.Format(tip, mi.m_properyValue3);
+                tip += Localization.Get(ItemData.strPropertyType[(int)ii.m_propery3]);
+                tip = string.Format(tip, ii.m_properyValue3);
             }
             UIJumpText.instance.ShowJumpText(tip);
             SoundManager.instance.PlayingSound("success");
