@@ -48,7 +48,7 @@ public class UICDKey : MonoBehaviour
 			List<string> giftItems = new List<string>();
 			for(int i = 0 ; i < itemlist.Length ; i++)
 			{
-				ItemRecord record = itemlist[i] as ItemRecord;
+				ItemRecord record = itemlist[i];
 				ItemInfo info = ItemData.GetItemInfoByID(record.m_id);
 				if(info != null)
 				{
@@ -56,8 +56,7 @@ public class UICDKey : MonoBehaviour
 					// individually; the package itself is never saved.
 					if(info.m_type == ItemType.Item_Type_GiftPackage)
 					{
-						ItemRecord[] list = null;
-						list = new ItemRecord[info.m_dropItem.Length];
+						ItemRecord[] list = new ItemRecord[info.m_dropItem.Length];
 						for(int j = 0 ; j < info.m_dropItem.Length ; j++)
 						{
 							list[j] = DropData.GetDropItem(info.m_dropItem[j]);
