@@ -237,8 +237,7 @@ public class UILuckGame : MonoBehaviour {
 			m_rotate = Random.Range(-15, 15) - (m_getIndex * 36) + 360 * 6;
 			// Keeps only the angle within one turn so the new target counts from the wheel's
 			// current position.
-			float startRotation = m_startRotation % 360;
-			m_startRotation = startRotation;
+			m_startRotation = m_startRotation % 360;
 			UIManage.instance.UpdateAssets();
 		} else {
 			UIManage.Pay15MB(false);
@@ -266,8 +265,7 @@ public class UILuckGame : MonoBehaviour {
 			// A gift pack gives every drop listed for it, not the pack itself; drops without item
 			// info are left out of the message.
 			if(itemInfo.m_type == ItemType.Item_Type_GiftPackage) {
-				ItemRecord[] itemRecord = null;
-				itemRecord = new ItemRecord[itemInfo.m_dropItem.Length];
+				ItemRecord[] itemRecord = new ItemRecord[itemInfo.m_dropItem.Length];
 				for(int j = 0; j < itemInfo.m_dropItem.Length; j++) {
 					itemRecord[j] = DropData.GetDropItem(itemInfo.m_dropItem[j]);
 				}
