@@ -100,8 +100,7 @@ public class ViewMail : MonoBehaviour {
 								// packages with 3 drops add 6 records.
 								for(int i = 0; i < mail_instance.item_num;++i)
 								{
-										ItemRecord[] itemrecod = null;
-										itemrecod = new ItemRecord[tempitem.m_dropItem.Length];
+										ItemRecord[] itemrecod = new ItemRecord[tempitem.m_dropItem.Length];
 										for(int j= 0; j < tempitem.m_dropItem.Length;++j)
 										{
 												itemrecod[j] = DropData.GetDropItem( tempitem.m_dropItem[j] );
