@@ -187,9 +187,7 @@ public class UIItemLvUp : MonoBehaviour {
 			ItemInfo info = ItemData.GetItemInfoByTypeAndLv(m_itemType, nItemInfo.level);
 			if(info != null)
 			{
-				bool ok = false;
-
-				ok = PlayerData.TakeCost(info.m_lvType,info.m_lvCost);
+				bool ok = PlayerData.TakeCost(info.m_lvType,info.m_lvCost);
 				if(ok)
 				{
 					if(UIManage.instance)
@@ -243,9 +241,7 @@ public class UIItemLvUp : MonoBehaviour {
 			ItemInfo info = ItemData.GetItemInfoByTypeAndLv(m_itemType, nItemInfo.level);
 			if(info != null)
 			{
-				bool ok = false;
-
-				ok = PlayerData.TakeCost(CostType.Cost_Type_Diamond,info.m_fullCost);
+				bool ok = PlayerData.TakeCost(CostType.Cost_Type_Diamond,info.m_fullCost);
 				
 				if(ok)
 				{
@@ -290,8 +286,7 @@ public class UIItemLvUp : MonoBehaviour {
 			PetInfo info =  PetData.GetPetInfoByTypeAndLv(m_petType, nPetInfo.level);
 			if(info != null)
 			{
-				bool ok = false;
-				ok = PlayerData.TakeCost(info.m_lvType,info.m_lvCost);
+				bool ok = PlayerData.TakeCost(info.m_lvType,info.m_lvCost);
 				if(ok)
 				{
 					if(UIManage.instance)
@@ -344,8 +339,7 @@ public class UIItemLvUp : MonoBehaviour {
 			PetInfo info =  PetData.GetPetInfoByTypeAndLv(m_petType, nPetInfo.level);
 			if(info != null)
 			{
-				bool ok = false;
-				ok = PlayerData.TakeCost(CostType.Cost_Type_Diamond,info.m_fullCost);
+				bool ok = PlayerData.TakeCost(CostType.Cost_Type_Diamond,info.m_fullCost);
 				
 				if(ok)
 				{
