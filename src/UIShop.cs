@@ -60,8 +60,7 @@ public class UIShop : MonoBehaviour {
 				m_Item.GetComponent<UIItem>().InitItem();
 				m_Item.SetActive( true );
 				m_Sprite.SetActive( false );
-				UIToggle ut = m_btnItem.GetComponent<UIToggle>();
-				ut.value = false;
+				m_btnItem.GetComponent<UIToggle>().value = false;
 				this.m_btnSprite.GetComponent<UIToggle>().value = true;
 				m_btnItem.GetComponent<UISprite>().depth = 4;
 				m_pressItem.GetComponent<UISprite>().depth = 0;
@@ -77,8 +76,7 @@ public class UIShop : MonoBehaviour {
 				m_Sprite.GetComponent<UISelectSprite>().InitSprite();
 				m_Sprite.SetActive( true );
 				m_Item.SetActive( false );
-				UIToggle ut = m_btnSprite.GetComponent<UIToggle>();
-				ut.value = false;
+				m_btnSprite.GetComponent<UIToggle>().value = false;
 				this.m_btnItem.GetComponent<UIToggle>().value = true;
 				m_btnSprite.GetComponent<UISprite>().depth = 4;
 				m_pressSprite.GetComponent<UISprite>().depth = 0;
