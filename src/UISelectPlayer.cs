@@ -176,9 +176,7 @@ public class UISelectPlayer : MonoBehaviour
 
             if (attri != null)
             {
-                int hp = attri.m_hp;
-
-                m_hp.SetCurHp(hp);
+                m_hp.SetCurHp(attri.m_hp);
             }
 
             m_txtDesc1.GetComponent<UILabel>().text = label1;
@@ -195,7 +193,7 @@ public class UISelectPlayer : MonoBehaviour
         else
         {
             string label = string.Format("can't find the actor Info (type = {0},lv = {1}) from the table", info.actorType, info.level);
-            Debug.Log(label.ToString());
+            Debug.Log(label);
         }
     }
 
