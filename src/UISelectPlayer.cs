@@ -159,19 +159,19 @@ public class UISelectPlayer : MonoBehaviour
 
             // Joins the actor tips with commas, for example "a,b,c". When there are no tips, a
             // default localized tip is shown.
-            string label1 = string.Empty;
+            string tipText = string.Empty;
             List<string> labelInfo = ActorData.GetActorTip(attri);
             for (int i = 0; i < labelInfo.Count; i++)
             {
                 if (i != 0)
                 {
-                    label1 += ",";
+                    tipText += ",";
                 }
-                label1 += labelInfo[i];
+                tipText += labelInfo[i];
             }
             if (labelInfo.Count == 0)
             {
-                label1 = Localization.Get("lala_tip");
+                tipText = Localization.Get("lala_tip");
             }
 
             if (attri != null)
@@ -179,7 +179,7 @@ public class UISelectPlayer : MonoBehaviour
                 m_hp.SetCurHp(attri.m_hp);
             }
 
-            m_txtDesc1.GetComponent<UILabel>().text = label1;
+            m_txtDesc1.GetComponent<UILabel>().text = tipText;
 
             // A locked actor shows only Buy. Start, Dress and Level Up need the actor to be
             // unlocked.
@@ -475,10 +475,10 @@ public class UISelectPlayer : MonoBehaviour
             {
                 // Hats are stored in the pack under Item_Type_Max, the same type used for the hat
                 // tab.
-                PackageItem packItem1 = PlayerData.GetPackItem(ItemType.Item_Type_Max, actorInfo.hat);
-                if (packItem1 != null)
+                PackageItem hatPackItem = PlayerData.GetPackItem(ItemType.Item_Type_Max, actorInfo.hat);
+                if (hatPackItem != null)
                 {
-                    PlayerData.SetPackItem(ItemType.Item_Type_Max, actorInfo.hat, packItem1.itemNum + 1);
+                    PlayerData.SetPackItem(ItemType.Item_Type_Max, actorInfo.hat, hatPackItem.itemNum + 1);
                 }
                 else
                 {
