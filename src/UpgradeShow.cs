@@ -61,28 +61,28 @@ public class UpgradeShow : MonoBehaviour {
 						// Actor icons are drawn at 75% of pixel-perfect size; item and pet icons
 						// are drawn at full size.
 						m_icon.transform.localScale = new Vector3( 0.75f, 0.75f, 0.75f );
-						List<string> prens = new List<string>();
-						List<string> lens = new List<string>();
-						List<string> ts = new List<string>();
+						List<string> preValues = new List<string>();
+						List<string> currValues = new List<string>();
+						List<string> titles = new List<string>();
 						if( currAttrib.m_scoreAdd > preAttrib.m_scoreAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_scoreAdd) );
-								lens.Add( string.Format("{0}%",currAttrib.m_scoreAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("scoreAdd")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_scoreAdd) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_scoreAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("scoreAdd")) );
 						}
 						if( currAttrib.m_coinAdd > preAttrib.m_coinAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_coinAdd) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_coinAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("coinAdd")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_coinAdd) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_coinAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("coinAdd")) );
 						}
 						for( int i = 0; i < 3; i++ ) {
 								m_info[i].SetActive( false );
 						}
-						// ts, prens and lens are filled together, so index i matches across all
-						// three lists.
-						for( int i = 0; i < ts.Count; i++ ) {
+						// titles, preValues and currValues are filled together, so index i matches across
+						// all three lists.
+						for( int i = 0; i < titles.Count; i++ ) {
 								m_info[i].SetActive(true);
-								m_info[i].GetComponent<NumAddPanel>().SetTitle(ts[i]);
-								m_info[i].GetComponent<NumAddPanel>().SetNum( prens[i], lens[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetTitle(titles[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetNum( preValues[i], currValues[i]);
 						}
 						m_level.GetComponent<NumAddPanel>().StartEffect();
 				}
@@ -121,36 +121,36 @@ public class UpgradeShow : MonoBehaviour {
 						m_level.GetComponent<NumAddPanel>().SetNum( string.Format("lv{0}",level),
 						                                           string.Format("lv{0}",lv) );
 						
-						List<string> prens = new List<string>();
-						List<string> lens = new List<string>();
-						List<string> ts = new List<string>();
+						List<string> preValues = new List<string>();
+						List<string> currValues = new List<string>();
+						List<string> titles = new List<string>();
 						m_icon.GetComponent<UISprite>().spriteName = preAttrib.m_icon;
 						m_icon.GetComponent<UISprite>().MakePixelPerfect();
 						m_icon.transform.localScale = Vector3.one;
 						if( currAttrib.m_properyValue1 > preAttrib.m_properyValue1 ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_properyValue1) );
-								lens.Add( string.Format("{0}%",currAttrib.m_properyValue1) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_properyValue1) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_properyValue1) );
 								// The title comes from the property type at the old level, so each
 								// row is labelled from the old level.
-								ts.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery1])) );
+								titles.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery1])) );
 						}
 						if( currAttrib.m_properyValue2 > preAttrib.m_properyValue2 ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_properyValue2) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_properyValue2) );
-								ts.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery2])) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_properyValue2) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_properyValue2) );
+								titles.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery2])) );
 						}
 						if( currAttrib.m_properyValue3 > preAttrib.m_properyValue3 ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_properyValue3) );
-								lens.Add( string.Format("{0}%",currAttrib.m_properyValue3) );
-								ts.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery3])) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_properyValue3) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_properyValue3) );
+								titles.Add(  string.Format("{0}:",Localization.Get(ItemData.strPropertyTitle[(int)preAttrib.m_propery3])) );
 						}
 						for( int i = 0; i < 3; i++ ) {
 								m_info[i].SetActive( false );
 						}
-						for( int i = 0; i < ts.Count; i++ ) {
+						for( int i = 0; i < titles.Count; i++ ) {
 								m_info[i].SetActive(true);
-								m_info[i].GetComponent<NumAddPanel>().SetTitle(ts[i]);
-								m_info[i].GetComponent<NumAddPanel>().SetNum( prens[i], lens[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetTitle(titles[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetNum( preValues[i], currValues[i]);
 						}
 						m_level.GetComponent<NumAddPanel>().StartEffect();
 				}
@@ -182,51 +182,51 @@ public class UpgradeShow : MonoBehaviour {
 						m_icon.GetComponent<UISprite>().spriteName = preAttrib.m_icon;
 						m_icon.GetComponent<UISprite>().MakePixelPerfect();
 						m_icon.transform.localScale = Vector3.one;
-						List<string> prens = new List<string>();
-						List<string> lens = new List<string>();
-						List<string> ts = new List<string>();
+						List<string> preValues = new List<string>();
+						List<string> currValues = new List<string>();
+						List<string> titles = new List<string>();
 						if( currAttrib.m_coinAdd > preAttrib.m_coinAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_coinAdd) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_coinAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("coinper1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_coinAdd) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_coinAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("coinper1")) );
 						}
 						if( currAttrib.m_scoreAdd > preAttrib.m_scoreAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_scoreAdd) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_scoreAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("scoreper1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_scoreAdd) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_scoreAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("scoreper1")) );
 						}
 						if( currAttrib.m_magTimeAdd > preAttrib.m_magTimeAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_magTimeAdd) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_magTimeAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("magnettime1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_magTimeAdd) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_magTimeAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("magnettime1")) );
 						}
 						if( currAttrib.m_bootTimeAdd > preAttrib.m_bootTimeAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_bootTimeAdd) );
-								lens.Add(  string.Format("{0}%",currAttrib.m_bootTimeAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("boottime1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_bootTimeAdd) );
+								currValues.Add(  string.Format("{0}%",currAttrib.m_bootTimeAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("boottime1")) );
 						}
 						if( currAttrib.m_flyRange > preAttrib.m_flyRange ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_flyRange) );
-								lens.Add( string.Format("{0}%",currAttrib.m_flyRange) );
-								ts.Add(  string.Format("{0}:",Localization.Get("flyrange1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_flyRange) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_flyRange) );
+								titles.Add(  string.Format("{0}:",Localization.Get("flyrange1")) );
 						}
 						if( currAttrib.m_crazyTimeAdd > preAttrib.m_crazyTimeAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_crazyTimeAdd) );
-								lens.Add( string.Format("{0}%",currAttrib.m_crazyTimeAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("crazytime1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_crazyTimeAdd) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_crazyTimeAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("crazytime1")) );
 						}
 						if( currAttrib.m_stealthTimeAdd > preAttrib.m_stealthTimeAdd ) {
-								prens.Add( string.Format("{0}%",preAttrib.m_stealthTimeAdd) );
-								lens.Add( string.Format("{0}%",currAttrib.m_stealthTimeAdd) );
-								ts.Add(  string.Format("{0}:",Localization.Get("stealthtime1")) );
+								preValues.Add( string.Format("{0}%",preAttrib.m_stealthTimeAdd) );
+								currValues.Add( string.Format("{0}%",currAttrib.m_stealthTimeAdd) );
+								titles.Add(  string.Format("{0}:",Localization.Get("stealthtime1")) );
 						}
 						for( int i = 0; i < 3; i++ ) {
 								m_info[i].SetActive( false );
 						}
-						for( int i = 0; i < ts.Count && i < m_info.Count; i++ ) {
+						for( int i = 0; i < titles.Count && i < m_info.Count; i++ ) {
 								m_info[i].SetActive(true);
-								m_info[i].GetComponent<NumAddPanel>().SetTitle(ts[i]);
-								m_info[i].GetComponent<NumAddPanel>().SetNum( prens[i], lens[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetTitle(titles[i]);
+								m_info[i].GetComponent<NumAddPanel>().SetNum( preValues[i], currValues[i]);
 						}
 						m_level.GetComponent<NumAddPanel>().StartEffect();
 				}
