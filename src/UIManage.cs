@@ -135,8 +135,8 @@ public class UIManage : MonoBehaviour {
 		if(m_effectTime>0)
 		{
 			m_effectTime-=Time.deltaTime;
-			int client = (int)PlayerData.m_selectActor;
-			var role = m_roleModel[client];
+			int actorIndex = (int)PlayerData.m_selectActor;
+			var role = m_roleModel[actorIndex];
 			var tmpPos = role.transform.localPosition;
 			tmpPos.y = Mathf.Lerp(tmpPos.y,5,Time.deltaTime);
 			role.transform.localPosition = tmpPos;
@@ -200,8 +200,8 @@ public class UIManage : MonoBehaviour {
 		ShowPlayerAsset (false);
 		SoundManager.instance.PlayingSound("out");
 		m_effectTime = 2.2f;
-		int client = (int)PlayerData.m_selectActor;
-		m_roleModel[client].GetComponent<Animator>().Play("Jump");
+		int actorIndex = (int)PlayerData.m_selectActor;
+		m_roleModel[actorIndex].GetComponent<Animator>().Play("Jump");
 		m_platefrom.SetActive (false);
 	}
 	//Update Function
