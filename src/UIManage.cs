@@ -552,7 +552,7 @@ public class UIManage : MonoBehaviour {
 	/// coins. With too few diamonds, the diamond purchase is opened after a 0.1 second Invoke on
 	/// whichever managers exist.
 	/// </summary>
-	public static void Pay20DiamondFor5000coin()
+	public static void Pay20DiamondFor6000coin()
 	{
 		{
 			UIMessageBox.instance.ShowMessageBoxOKCancel (Localization.Get("coinconvert"),"text_ok","text_cancel",delegate() {
@@ -588,7 +588,7 @@ public class UIManage : MonoBehaviour {
 
 	public static void Pay15MB(bool direct=false)
 	{	
-		Pay20DiamondFor5000coin ();
+		Pay20DiamondFor6000coin ();
 		return;
 	}	
 
