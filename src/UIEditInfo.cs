@@ -19,7 +19,7 @@ public class UIEditInfo : MonoBehaviour
 	/// Allows only the CJK range 4E00–9FFF, digits, ASCII letters and '-'; every character is
 	/// lowercased first.
 	/// </summary>
-	public static bool isLegalNumber(string str)     
+	public static bool isLegalName(string str)     
 	{     
 		char[] chs=str.ToLower().ToCharArray();     
 		for (int i=0;i<chs.Length;i++) 
@@ -69,8 +69,8 @@ public class UIEditInfo : MonoBehaviour
 		bool isLink = NetworkManger.CheckNetworkconnection();
 		if(isLink)
 		{
-			// Empty names are rejected even though isLegalNumber returns true for them.
-			if(isLegalNumber(text) && !(text.Equals(string.Empty)))
+			// Empty names are rejected even though isLegalName returns true for them.
+			if(isLegalName(text) && !(text.Equals(string.Empty)))
 			{
 				UIManage.instance.ShowWaiting(true);
 				NetworkManger.SendName(text,SendNameCallback);

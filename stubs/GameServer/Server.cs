@@ -129,7 +129,7 @@ namespace GameServer {
 		Player Find(string name) => name == "" ? null : data.players.Find(x => x.name == name);
 
 		// "0" when the name is empty or held by another device; otherwise the device takes (or renames to) it.
-		// Which names are legal is the game's check (UIEditInfo.isLegalNumber), made before it sends one.
+		// Which names are legal is the game's check (UIEditInfo.isLegalName), made before it sends one.
 		string SetName(string name, string dev) {
 			if (name == "" || dev == "") return "0";
 			Player owner = Find(name);
