@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// The actor jobs (J11-J13) through the player: select and buy actors, level them up, dress them.
+/// The actor screens through the player: select and buy actors, level them up, dress them.
 public class ActorTests
 {
 	const string Select = "wait 5;click m_btnGet;wait 1;click btn_start;wait 1", Box = "UI Root/Camera/MessageBox(Clone)";
@@ -24,7 +24,7 @@ public class ActorTests
 	}, file);
 
 	[Fact]
-	public void J11_BrowseActorsBuyThemAndShareWhenAllFourAreOwned()
+	public void BrowseActorsBuyThemAndShareWhenAllFourAreOwned()
 	{
 		const string Screen = "UI Root/UIManage/m_SelectPlayer", Buy = ";click m_btnBuy;click m_btnDefine;wait 1.2";
 		// Left twice to lala (100 diamonds, none owned): confirm, then the smallest pack that covers it (unpaid);
@@ -47,7 +47,7 @@ public class ActorTests
 	}
 
 	[Fact]
-	public void J12_LevelUpOneLevelAtATimeToTheTop()
+	public void LevelUpOneLevelAtATimeToTheTop()
 	{
 		const string Lv = "UI Root/UIManage/m_levelUp", Up = "UI Root/UIManage/m_upgrade";
 		// 29500 coins + today's 500 pay jojo's four levels; full level goes to payment and stays unpaid.
@@ -64,7 +64,7 @@ public class ActorTests
 	}
 
 	[Fact]
-	public void J13_DressTryOnBuyWearTakeOffMergeAndBuyTriedOnAtStart()
+	public void DressTryOnBuyWearTakeOffMergeAndBuyTriedOnAtStart()
 	{
 		const string Grid = "UI Root/UIManage/m_SelectDress/m_grid", First = Grid + "/EquipPanel(Clone)/m_equipIcon", Third = First + "@3";
 		// Three of material 205 merge into the second cloth; the first cloth (10000 coins) is tried on, bought (and

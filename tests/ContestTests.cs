@@ -3,7 +3,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// A run started from a contest (J26): at death the score goes to the server stand-in and the revive
+/// A run started from a contest: at death the score goes to the server stand-in and the revive
 /// screen shows the top score and the place to rise to.
 public class ContestTests : IDisposable
 {

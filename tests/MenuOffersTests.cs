@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// The menu's offers and small screens (J3 daily gift, J4 settings, J5 activity menu, J10 luck wheel,
-/// J19 diamond shop and coin exchange, J20 big gift) through the player.
+/// The menu's offers and small screens (daily gift, settings, activity menu, luck wheel,
+/// diamond shop and coin exchange, big gift) through the player.
 public class MenuOffersTests
 {
 	const string UI = "UI Root/UIManage/";
@@ -19,7 +19,7 @@ public class MenuOffersTests
 	});
 
 	[Fact]
-	public void J3_DailyGiftIsClaimedSavedAndTheNextDayGoesOn()
+	public void DailyGiftIsClaimedSavedAndTheNextDayGoesOn()
 	{
 		Play p = Play.Run("wait 5;click m_btnGet;wait 0.1;show UI Root/UIJumpText");
 		Assert.Contains("JumpText(Clone) \"获得500金币\"", p.Out);
@@ -33,7 +33,7 @@ public class MenuOffersTests
 	}
 
 	[Fact]
-	public void J4_SettingsSwitchAndVolumesAreSaved()
+	public void SettingsSwitchAndVolumesAreSaved()
 	{
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_settings;click m_btnMusic;slide m_sliderMusic 0.3;slide m_sliderAudio 0.6");
 		Play again = Play.Run("wait 5;click btn_settings;show " + UI + "m_setting", p.Prefs);
@@ -43,7 +43,7 @@ public class MenuOffersTests
 	}
 
 	[Fact]
-	public void J5_ActivityMenuOpensGiftCodeMailboxAndAchievements()
+	public void ActivityMenuOpensGiftCodeMailboxAndAchievements()
 	{
 		const string A = UI + "m_activity/";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_activity;click " + A + "m_btnCdkey;show " + UI + "m_cdkey;click " + UI
@@ -56,7 +56,7 @@ public class MenuOffersTests
 	}
 
 	[Fact]
-	public void J10_LuckWheelAsksForCoinsThenSpinsAndGrantsAPrize()
+	public void LuckWheelAsksForCoinsThenSpinsAndGrantsAPrize()
 	{
 		const string L = UI + "m_luckGame/";
 		Play p = Play.Run("wait 5;click btn_luck;show " + L + "m_txtCost;click " + L + "m_btnRoll;show UI Root/Camera;click m_btnDefine;show "
@@ -69,7 +69,7 @@ public class MenuOffersTests
 	}
 
 	[Fact]
-	public void J19_DiamondPacksStayUnpaidAndTwentyDiamondsBuy6000Coins()
+	public void DiamondPacksStayUnpaidAndTwentyDiamondsBuy6000Coins()
 	{
 		const string D = UI + "m_DiamondShop/";
 		Play p = Play.Run("wait 5;click btn_start;click m_btnAddDiamonds;show " + D + ";click " + D + "m_grid/diamond_Show(Clone)/m_btnBuy;wait 0.5;show "
@@ -83,7 +83,7 @@ public class MenuOffersTests
 	}
 
 	[Fact]
-	public void J20_BigGiftGoesToPaymentUnpaidAndCloses()
+	public void BigGiftGoesToPaymentUnpaidAndCloses()
 	{
 		const string B = UI + "m_bigGift";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnGiftbag;show " + B + ";click " + B + "/m_btnGet;wait 0.5;show UI Root/Camera;show "

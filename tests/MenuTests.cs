@@ -3,7 +3,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void J1_StartShowsWelcomeWithCoinsThenActorsThenShop()
+	public void StartShowsWelcomeWithCoinsThenActorsThenShop()
 	{
 		Play p = Play.Run("wait 5;show;click btn_start;wait 1;show;click m_btnShop;wait 1;show");
 		Assert.Contains("UI Root/UIManage/m_Welcome/btn_start (click)", p.Out);
@@ -20,7 +20,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_BackKeyClosesTheScreenThenAsksToQuit()
+	public void BackKeyClosesTheScreenThenAsksToQuit()
 	{
 		Play p = Play.Run("wait 5;click m_btnGet;wait 1;click btn_settings;wait 1;show UI Root/UIManage/m_setting;"
 			+ "key Escape;wait 1;show UI Root/UIManage/m_setting;key Escape;wait 0.5;show UI Root/Camera;click m_btnDefine;show");

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// The online jobs (J6-J9) through the player, against the game server stand-in started in-process on a
+/// The online screens through the player, against the game server stand-in started in-process on a
 /// free loopback port with its seed data.
 public class OnlineTests : IDisposable
 {

@@ -12,7 +12,7 @@ public class ShopTaskTests
 		BitConverter.ToInt32(Convert.FromBase64String(Regex.Match(File.ReadAllText(p.Prefs), "s\tcoins\t(\\S+)").Groups[1].Value));
 
 	[Fact]
-	public void J14_ItemShopBuysAndLevelsUpItems()
+	public void ItemShopBuysAndLevelsUpItems()
 	{
 		string item = "UI Root/UIManage/m_Shop/m_Item/m_grid/Item_Show(Clone)", lv = "UI Root/UIManage/m_itemLvUp";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnShop;click " + item + "/m_btnBuy;show " + item + ";show " + Coins
@@ -29,7 +29,7 @@ public class ShopTaskTests
 	}
 
 	[Fact]
-	public void J15_PetShopBuysSummonsLevelsAndDismissesAPet()
+	public void PetShopBuysSummonsLevelsAndDismissesAPet()
 	{
 		string card = "UI Root/UIManage/m_Shop/m_Sprite/m_grid/Sprite_Show(Clone)";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnShop;click m_btnSprite;click " + card + "/m_btnBuy;click " + card
@@ -45,7 +45,7 @@ public class ShopTaskTests
 	}
 
 	[Fact]
-	public void J16_TasksAcceptQuitRefreshAndPayWhenDone()
+	public void TasksAcceptQuitRefreshAndPayWhenDone()
 	{
 		string tasks = "click btn_start;click m_btnReward;click " + Task + "/m_btnTask;";
 		Play p = Play.Run("wait 5;" + tasks + "click " + Row0 + "/m_btnAccept;click m_btnFresh;show " + Task + "/m_Task;click " + Row0 + "/m_btnQuit;show "
@@ -68,7 +68,7 @@ public class ShopTaskTests
 	}
 
 	[Fact]
-	public void J17_AchievementClaimPaysAndMovesToTheNextTier()
+	public void AchievementClaimPaysAndMovesToTheNextTier()
 	{
 		string row = Task + "/m_Achive/m_grid/AchivePanel(Clone)";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnReward;show " + Task + "/m_Achive;click " + row + "/m_btnGet;show " + Task
@@ -84,7 +84,7 @@ public class ShopTaskTests
 	}
 
 	[Fact]
-	public void J18_TreasureChestOpensOnceWithEnoughPointsAndSwipesOn()
+	public void TreasureChestOpensOnceWithEnoughPointsAndSwipesOn()
 	{
 		string box = Task + "/m_Treasure";
 		Play p = Play.Run("wait 5;click btn_start;click m_btnReward;click m_backItem;show;click m_boxClick;show UI Root/UIJumpText;click m_boxClick;drag 600 400 500 400;wait 3;show " + box + "/m_txtPoint",
@@ -99,7 +99,7 @@ public class ShopTaskTests
 	}
 
 	[Fact]
-	public void J21_StartShopBuysThenTheStartEffectLoadsTheRun()
+	public void StartShopBuysThenTheStartEffectLoadsTheRun()
 	{
 		string shop = "UI Root/UIManage/m_startShop";
 		Play p = Play.Run("wait 5;click m_btnGet;click btn_start;click m_btnGameStart;click " + shop + "/m_grid/Item_Show(Clone)/m_btnBuy;show " + shop

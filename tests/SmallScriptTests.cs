@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The small scripts (J29) on the engine stand-in, in this process.
+/// The small scripts on the engine stand-in, in this process.
 public class SmallScriptTests
 {
 	[Fact]
