@@ -1,4 +1,4 @@
-// The menu scene (UIPlayerSelect): its root objects and the scene data the jobs need.
+// The menu scene (UIPlayerSelect): its root objects and the scene data its screens need.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
