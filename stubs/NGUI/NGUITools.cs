@@ -4,7 +4,7 @@ using UnityEngine;
 public static class NGUITools {
 	// A copy of prefab under parent at its origin, on the parent's layer.
 	public static GameObject AddChild(GameObject parent, GameObject prefab) {
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null) {
 			Transform t = go.transform;
 			t.parent = parent.transform;
