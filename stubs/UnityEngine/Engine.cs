@@ -117,7 +117,7 @@ namespace UnityEngine {
 			g.comps.Add(c);
 			if (c is MonoBehaviour mb) behaviours.Add(mb);
 			if (fill) Fill(c);
-			if (c is MonoBehaviour m2 && !g.inBuild) Wake(m2);
+			if (c is MonoBehaviour behaviour && !g.inBuild) Wake(behaviour);
 			return c;
 		}
 
