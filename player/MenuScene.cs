@@ -40,7 +40,7 @@ public static class MenuScene
 		Add<UIPlayerList>(ui.m_PlayerList);
 		Add<MailSystem>(ui.m_mail);
 		UITask task = Add<UITask>(ui.m_Task);
-		Engine.SetListSize(Add<TaskItem>(task.m_Task), "m_TaskList", 5);
+		Engine.SetListSize(Add<TaskItem>(task.m_Task), "m_TaskList", MissionManage.TaskMaxNum);
 		Add<AchiveItem>(task.m_Achive);
 		Add<UIButton>(task.m_backItem).onClick.Add(new EventDelegate(task.ShowTreasure));	// the chest entry beside the lists
 		Engine.SetListSize(Add<TreasureBox>(task.m_Treasure), "m_itemList", 5);

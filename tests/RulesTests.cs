@@ -165,20 +165,20 @@ public class RulesTests
 		GameFixture.Install();
 		UnityEngine.Random.InitState(5);
 		MissionManage.InitTask();
-		int[] ids = Enumerable.Range(0, 5).Select(i => MissionManage.m_taskList[i]).ToArray();
+		int[] ids = Enumerable.Range(0, MissionManage.TaskMaxNum).Select(i => MissionManage.m_taskList[i]).ToArray();
 		Assert.All(ids, id => Assert.NotNull(TaskData.GetTaskInfoByID(id)));
-		Assert.Equal(ids, Enumerable.Range(0, 5).Select(i => new TaskListInfo()[i]));
+		Assert.Equal(ids, Enumerable.Range(0, MissionManage.TaskMaxNum).Select(i => new TaskListInfo()[i]));
 		MissionManage.SetCurTask(ids[3], 3);
 		for (int n = 0; n < 5; n++) {
 			MissionManage.GenerateTask();
 			Assert.Equal(ids[3], MissionManage.m_taskList[3]);
 		}
-		int[] before = Enumerable.Range(0, 5).Select(i => MissionManage.m_taskList[i]).ToArray();
+		int[] before = Enumerable.Range(0, MissionManage.TaskMaxNum).Select(i => MissionManage.m_taskList[i]).ToArray();
 		MissionManage.RemoveTask(1);
 		Assert.Equal(-1, MissionManage.m_taskList[1]);
 		MissionManage.GenerateNewTask();
 		Assert.NotNull(TaskData.GetTaskInfoByID(MissionManage.m_taskList[1]));
-		Assert.Equal(before.Where((v, i) => i != 1), Enumerable.Range(0, 5).Where(i => i != 1).Select(i => MissionManage.m_taskList[i]));
+		Assert.Equal(before.Where((v, i) => i != 1), Enumerable.Range(0, MissionManage.TaskMaxNum).Where(i => i != 1).Select(i => MissionManage.m_taskList[i]));
 	}
 
 	[Fact]
